@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using DevaRegEntryData;
+using VelbetorRegEntryData;
 using System.Globalization;
 
 namespace RenleLio
@@ -82,7 +82,7 @@ namespace RenleLio
             m_EditorForm = EditorForm;
             // Must run before LoadValues. m_nAxisChannelValues maps each joystick row to its
             // channel value, and FindAxisIndexFromChanel walks it.
-            m_nAxisChannelValues = m_EditorForm.GetDevaCmmChannelList();
+            m_nAxisChannelValues = m_EditorForm.GetVelbetorCmmChannelList();
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace RenleLio
             PropertiesControlForm PropertiesForm = new PropertiesControlForm();
             CommonJoystickProperties Props = new CommonJoystickProperties();
             Props.SetParent(PropertiesForm);
-            Props.SetDevaForm(m_EditorForm);
+            Props.SetVelbetorForm(m_EditorForm);
             Props.SetPrompts();
             Props.SetRegEntry(m_RegData);
             Props.LoadValues();

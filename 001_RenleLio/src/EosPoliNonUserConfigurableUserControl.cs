@@ -349,14 +349,14 @@ namespace RenleLio
             // OnThrottleValidate checks.
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             MaxThrottleTextBox.Text = dMaxThrottle.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dMaxThrottle),
                                                                         System.Globalization.CultureInfo.CurrentCulture);
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             MinThrottleTextBox.Text = dMinThrottle.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dMinThrottle),
                                                                         System.Globalization.CultureInfo.CurrentCulture);
@@ -387,14 +387,14 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             ThrottleDBMaxTextBox.Text = dMaxThrottle.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dMaxThrottle),
                                                                         System.Globalization.CultureInfo.CurrentCulture);
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             ThrottleDBMinTextBox.Text = dMinThrottle.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dMinThrottle),
                                                                         System.Globalization.CultureInfo.CurrentCulture);
@@ -427,7 +427,7 @@ namespace RenleLio
             // Speeds use the editor's speed decimals and range, the same as OnOtherValidate.
             MaskData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             MaxSpeedTextBox.Text = dMaxSpeed.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dMaxSpeed),
                                                                         System.Globalization.CultureInfo.CurrentCulture);
@@ -446,7 +446,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(20)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             FreezeTimeTextBox.Text = dFreezeTime.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                          dFreezeTime),
                                                                          System.Globalization.CultureInfo.CurrentCulture);
@@ -464,7 +464,7 @@ namespace RenleLio
             MaskData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             MaskData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             SpeedSearchTextBox.Text = dSpeedSearch.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dSpeedSearch),
                                                                          System.Globalization.CultureInfo.CurrentCulture);
@@ -482,7 +482,7 @@ namespace RenleLio
             MaskData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             MaskData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             MaxValidPointSpeedTextBox.Text = dSpeedMaxValidPoint.ToString(m_EditorForm.FloatFormatString(MaskData,
                                                                         dSpeedMaxValidPoint),
                                                                         System.Globalization.CultureInfo.CurrentCulture);
@@ -825,7 +825,7 @@ namespace RenleLio
                 // that ValidAxisDeadbandPos and ValidAxisDeadbandNeg check.
                 MaskData.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-                MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+                MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
                 m_RegData.MaskString = "#999.0";
 
                 dwVelbetorId = (UInt32)m_RegData.VelbetorId;
@@ -1565,7 +1565,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double) 0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double) 100).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
 
             if (m_EditorForm.NumericValidate(MinThrottleTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
@@ -1593,7 +1593,7 @@ namespace RenleLio
             MaskData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             MaskData.MinValue = (m_EditorForm.GetLowerSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = (m_EditorForm.GetUpperSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             if (m_EditorForm.NumericValidate(MaxSpeedTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
                 MaxSpeedTextBox.SelectAll();
@@ -1605,7 +1605,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(20)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             if (m_EditorForm.NumericValidate(FreezeTimeTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
                 FreezeTimeTextBox.SelectAll();
@@ -1616,7 +1616,7 @@ namespace RenleLio
             MaskData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             MaskData.MinValue = (m_EditorForm.GetLowerSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = (m_EditorForm.GetUpperSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             if (m_EditorForm.NumericValidate(SpeedSearchTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
                 SpeedSearchTextBox.SelectAll();
@@ -1627,7 +1627,7 @@ namespace RenleLio
             MaskData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             MaskData.MinValue = (m_EditorForm.GetLowerSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = (m_EditorForm.GetUpperSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             if (m_EditorForm.NumericValidate(MaxValidPointSpeedTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
                 MaxValidPointSpeedTextBox.SelectAll();
@@ -1638,7 +1638,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             if (m_EditorForm.NumericValidate(ThrottleDBMinTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
                 ThrottleDBMinTextBox.SelectAll();
@@ -1649,7 +1649,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             if (m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, MaskData, Velbetor031NonUCProvider) == false)
             {
                 ThrottleDBMaxTextBox.SelectAll();
@@ -1668,7 +1668,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             switch (nAxis)
             {
                 case 0:
@@ -1719,7 +1719,7 @@ namespace RenleLio
             MaskData.NumDecimals = 1;
             MaskData.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            MaskData.KeyType = (uint)VelbetorRegEntryData.RegValueTypes.RegDWORD;
+            MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
             switch (nAxis)
             {
                 case 0:

@@ -2058,7 +2058,7 @@ namespace RenleLio
         {
             PropertiesControlForm Dlg = new PropertiesControlForm();
 
-            MSJoystickProperties JoystickProperties = new MSJoystickProperties();
+            CommonJoystickProperties JoystickProperties = new CommonJoystickProperties();
 
             JoystickProperties.SetParent(Dlg);
             JoystickProperties.SetVelbetorForm(m_EditorForm);

@@ -1095,10 +1095,10 @@ namespace RenleLio
         void OnProperties(object sender, EventArgs e)
         {
             PropertiesControlForm PropertiesForm = new PropertiesControlForm();
-            MSJoystickUserProperties MSJoyUserProperties = new MSJoystickUserProperties();
+            CommonJoystickProperties MSJoyUserProperties = new CommonJoystickProperties();
 
             MSJoyUserProperties.SetParent(PropertiesForm);
-            MSJoyUserProperties.SetEditorForm(m_EditorForm);
+            MSJoyUserProperties.SetVelbetorForm(m_EditorForm);
             MSJoyUserProperties.SetPrompts();
             MSJoyUserProperties.SetRegEntry(m_RegData);
             MSJoyUserProperties.LoadValues();

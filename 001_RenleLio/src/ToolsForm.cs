@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Runtime.InteropServices;
-using DevaRegEntryData;
+using VelbetorRegEntryData;
 
 namespace RenleLio
 {

@@ -15,6 +15,7 @@ namespace BribeDor
         /// -1.
         /// </summary>
         motionOk = 0,
+        cmmSuccess = motionOk,
         motionErrorOpeningDeviceDriver = -1,
         motionErrorDeviceDriverAccess = -2,
         motionErrorDeviceDriverCommandPtr = -3,

@@ -14,7 +14,7 @@ namespace NorbeNex
         private List<Log> _logs;
 
         /// <summary>
-        /// The list is shared with the caller, and new logs are appended to it as well as shown
+        /// The list is shared with the caller, which appends new logs to it before they are shown
         /// here.
         /// </summary>
         public LogWindow(MainWindow mainWindow, List<Log> logs)
@@ -89,7 +89,6 @@ namespace NorbeNex
 
         private void OnNewLog(Log log)
         {
-            _logs.Add(log);
             SetTextBox();
         }
     }

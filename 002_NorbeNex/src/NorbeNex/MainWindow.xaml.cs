@@ -53,6 +53,46 @@ namespace NorbeNex
         public delegate void OnLogEventHandler(Log log);
         public event OnLogEventHandler OnLog;
 
+        /// <summary>
+        /// Until a datum or tool operation starts here the window is idle. The controller callbacks
+        /// stay subscribed until Dispose.
+        /// </summary>
+        public MainWindow()
+        {
+            InitializeComponent();
+
+            _controller = new BribeDor.ClassController();
+            _logs = new List<Log>();
+            _racks = new Rack[_controller.Racks.RackCount];
+
+            _toolElements = new ToolElement[_controller.Tools.ToolCount];
+            for (int i = 0; i < _controller.Tools.ToolCount; i++)
+            {
+                _toolElements[i] = new ToolElement { Name = _controller.Tools[i].FriendlyName, Components = _controller.Tools[i].ComponentList };
+            }
+
+            IsIdle = true;
+
+            _controller.UpdatePosition += OnUpdatePosition;
+            _controller.MotionEvent += OnMotionEvent;
+            _controller.ProbeHeadControllerEvent += OnProbeHeadControllerEvent;
+            _controller.ProbeEvent += OnProbeEvent;
+            _controller.ErrorEvent += OnErrorEvent;
+        }
+
+        /// <summary>
+        /// Called by App on exit: the callbacks are unsubscribed before the controller is released.
+        /// </summary>
+        public void Dispose()
+        {
+            _controller.UpdatePosition -= OnUpdatePosition;
+            _controller.MotionEvent -= OnMotionEvent;
+            _controller.ProbeHeadControllerEvent -= OnProbeHeadControllerEvent;
+            _controller.ProbeEvent -= OnProbeEvent;
+            _controller.ErrorEvent -= OnErrorEvent;
+            _controller = null;
+        }
+
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // The minimum size is taken after the first layout, while the XAML placeholder port is
@@ -413,6 +453,7 @@ namespace NorbeNex
                     DisableButtons("Motion Failure, reset controller");
                     IsIdle = true;
                     UpdateUI();
+                    return;
                 }
 
                 // Handles other than the three defined here are ignored.
