@@ -287,7 +287,7 @@ namespace RenleLio
                 if (ReadRegistry(devaid, "VelbetorCmm", "KeyCodes", UnmanagedMem, ref max_bufsize, datatype) == 1)
                 {
                     if (max_bufsize >= 2)
-                        retval = CheckString(KeyStr, System.Runtime.InteropServices.Marshal.PtrToStringAuto(UnmanagedMem), true);
+                        retval = CheckString(KeyStr, System.Runtime.InteropServices.Marshal.PtrToStringUni(UnmanagedMem), true);
                     else
                         retval = 0;  // it means that an entry was there, but no actual key was found
                 }

@@ -260,7 +260,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction48' has value 1 if joystick button is CNC Point button
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				// Int32.Parse throws a FormatException if the stored text is not an integer.
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
@@ -277,7 +277,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction30' has value 1 if joystick button is Probe Armed button
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -291,7 +291,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction50' has value 1 if joystick button is deadman button
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -305,7 +305,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction51' has value 1 if joystick button is deadman with probe armed button
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -321,7 +321,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction49' has value 1 if joystick button is CNC point button
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -337,7 +337,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction19' has value 1 if joystick button is light cut axes via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -355,7 +355,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction6' has value 1 if joystick button is waypoint via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -371,7 +371,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction38' has value 1 if joystick button is feedhold via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -385,7 +385,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction39' has value 1 if joystick button is oem#1 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -399,7 +399,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction40' has value 1 if joystick button is oem#2 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -413,7 +413,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction41' has value 1 if joystick button is oem#3 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -427,7 +427,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction42' has value 1 if joystick button is oem#4 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -441,7 +441,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction43' has value 1 if joystick button is oem#5 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -455,7 +455,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction44' has value 1 if joystick button is oem#6 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -469,7 +469,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction45' has value 1 if joystick button is oem#7 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -483,7 +483,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction46' has value 1 if joystick button is oem#8 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -497,7 +497,7 @@ namespace RenleLio
 						dwSize > 2)
 				{
 				// Reg entry 'ButtonAction47' has value 1 if joystick button is oem#9 button via UI
-				m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+				m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
 				}
@@ -624,7 +624,7 @@ namespace RenleLio
 					{
 					if(dwSize > 2)
 						{
-						m_RegData.ValueInReg = Marshal.PtrToStringAuto(ptr);
+						m_RegData.ValueInReg = Marshal.PtrToStringUni(ptr);
 						iData = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 						m_InitData[i] = iData;
 						}

@@ -977,9 +977,9 @@ namespace RenleLio
                 if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type)
                     == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
                 {
-                    // PtrToStringAuto reads up to the first null, so a shorter value read into the
+                    // PtrToStringUni reads up to the first null, so a shorter value read into the
                     // reused buffer is not mixed with an earlier, longer one.
-                    DBPos = Marshal.PtrToStringAuto(pData);
+                    DBPos = Marshal.PtrToStringUni(pData);
                     dPos = double.Parse(DBPos, CultureInfo.InvariantCulture);
                 }
 
@@ -988,7 +988,7 @@ namespace RenleLio
                 if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type)
                     == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
                 {
-                    DBNeg = Marshal.PtrToStringAuto(pData);
+                    DBNeg = Marshal.PtrToStringUni(pData);
                     dNeg = double.Parse(DBNeg, CultureInfo.InvariantCulture);
                 }
                 strValueName = ChannelPrefix[m_nChannelIndexes[nIndex]];
@@ -996,7 +996,7 @@ namespace RenleLio
                 if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type)
                     == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
                 {
-                    bInvert = (Marshal.PtrToStringAuto(pData) == "True");
+                    bInvert = (Marshal.PtrToStringUni(pData) == "True");
                 }
                 switch (nIndex)
                 {
@@ -1140,14 +1140,14 @@ namespace RenleLio
             {
                 // Values are stored in invariant culture, matching what SaveCurrentEntries writes,
                 // so "12.5" parses the same under any user culture.
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dMaxThrottle = double.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
             }
 
             strValueName = "MinThrottle";
             if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type) == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dMinThrottle = double.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
             }
             RegData.NumDecimals = 1;
@@ -1168,10 +1168,10 @@ namespace RenleLio
             strValueName = "ThrottleMotion";
             if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type) == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 // The comparison is exact and case-sensitive, so anything other than "True" reads
                 // as false. SaveCurrentEntries writes only "True" or "False".
-                bThrottleMotion = (Marshal.PtrToStringAuto(pData) == "True");
+                bThrottleMotion = (Marshal.PtrToStringUni(pData) == "True");
             }
             ThrottleUseForCNCCheckBox.Checked = bThrottleMotion;
 
@@ -1189,7 +1189,7 @@ namespace RenleLio
             int nValue;
             if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type) == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 int nTemp = int.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
                 nValue = FindAxisIndexFromChanel(nTemp);
 
@@ -1204,7 +1204,7 @@ namespace RenleLio
 
             if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type) == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 int nTemp = int.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
                 nValue = FindAxisIndexFromChanel(nTemp);
 
@@ -1218,7 +1218,7 @@ namespace RenleLio
             // No row is given Z here, because the combos offer only X, Y and R.
             if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type) == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 int nTemp = int.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
                 nValue = FindAxisIndexFromChanel(nTemp);
             }
@@ -1228,7 +1228,7 @@ namespace RenleLio
 
             if (ReadRegistry(m_Id, m_RegData.RegLocation, strValueName, pData, ref dwDataLen, m_Type) == (uint)Errors.ERROR_SUCCESS && dwDataLen > sizeof(char))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 int nTemp = int.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
                 nValue = FindAxisIndexFromChanel(nTemp);
 

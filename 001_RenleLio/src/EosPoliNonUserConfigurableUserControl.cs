@@ -325,7 +325,7 @@ namespace RenleLio
                 // kept.
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     // Values are stored in invariant form and shown in the current culture. A
                     // stored "12.5" appears as "12,5" under a comma-decimal culture, and
                     // SaveCurrentEntries parses it back with the current culture. A stored string
@@ -339,7 +339,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dMinThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -369,7 +369,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dMaxThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -379,7 +379,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dMinThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -404,10 +404,10 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     // Boolean keys hold the exact text "True" or "False". Any other text,
                     // including "true", reads as false.
-                    bThrottleMotion = (Marshal.PtrToStringAuto(pRegEntry) == "True");
+                    bThrottleMotion = (Marshal.PtrToStringUni(pRegEntry) == "True");
                 }
             }
             ThrottleUseForCNCCheckBox.Checked = bThrottleMotion;
@@ -418,7 +418,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dMaxSpeed = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -438,7 +438,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dFreezeTime = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -456,7 +456,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dSpeedSearch = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -474,7 +474,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     dSpeedMaxValidPoint = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -502,7 +502,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     int nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     // The stored value is a channel number, and its position in the editor's
                     // channel list is the joystick row. Example: XChannel = 5 with the list {3, 5,
@@ -520,7 +520,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     int nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     int nIndex = FindAxisIndexFromChanel(nChannel);
                     if (nIndex >= 0)
@@ -534,7 +534,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     int nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     int nIndex = FindAxisIndexFromChanel(nChannel);
                     if (nIndex >= 0)
@@ -548,7 +548,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     int nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     int nIndex = FindAxisIndexFromChanel(nChannel);
                     if (nIndex >= 0)
@@ -562,7 +562,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     int nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     int nIndex = FindAxisIndexFromChanel(nChannel);
                     if (nIndex >= 0)
@@ -576,7 +576,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     int nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     int nIndex = FindAxisIndexFromChanel(nChannel);
                     if (nIndex >= 0)
@@ -661,7 +661,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == 2)
                         m_nChannelTypes[0] = 2;
@@ -674,7 +674,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == 2)
                         m_nChannelTypes[1] = 2;
@@ -687,7 +687,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == 2)
                         m_nChannelTypes[2] = 2;
@@ -700,7 +700,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == 2)
                         m_nChannelTypes[3] = 2;
@@ -713,7 +713,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == 2)
                         m_nChannelTypes[4] = 2;
@@ -726,7 +726,7 @@ namespace RenleLio
             {
                 if (nRegEntryLength > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == 2)
                         m_nChannelTypes[5] = 2;
@@ -767,10 +767,10 @@ namespace RenleLio
                     {
                         if (nRegEntryLength > 2)
                         {
-                            m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
+                            m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                             // bThrottleMotion is reused here for the invert flag. The
                             // ThrottleMotion value was already stored in m_bThrottleMotion.
-                            bThrottleMotion = (Marshal.PtrToStringAuto(pRegEntry) == "True");
+                            bThrottleMotion = (Marshal.PtrToStringUni(pRegEntry) == "True");
                             m_bInvert[nChan] = bThrottleMotion;
                         }
                     }
@@ -840,7 +840,7 @@ namespace RenleLio
                 {
                     if (nRegEntryLength > 2)
                     {
-                        strTemp = Marshal.PtrToStringAuto(pRegEntry);
+                        strTemp = Marshal.PtrToStringUni(pRegEntry);
                         dPos = double.Parse(strTemp, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
@@ -851,7 +851,7 @@ namespace RenleLio
                 {
                     if (nRegEntryLength > 2)
                     {
-                        strNeg = Marshal.PtrToStringAuto(pRegEntry);
+                        strNeg = Marshal.PtrToStringUni(pRegEntry);
                         dNeg = double.Parse(strNeg, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
@@ -862,7 +862,7 @@ namespace RenleLio
                 {
                     if (nRegEntryLength > 2)
                     {
-                        bInvert = (Marshal.PtrToStringAuto(pRegEntry) == "True");
+                        bInvert = (Marshal.PtrToStringUni(pRegEntry) == "True");
                     }
                 }
                 switch (nIndex)
@@ -1855,8 +1855,8 @@ namespace RenleLio
                 {
                     if (nRegEntryLength > 2)
                     {
-                        m_RegData.ValueInReg = Marshal.PtrToStringAuto(pRegEntry);
-                        bInvert = (Marshal.PtrToStringAuto(pRegEntry) == "True");
+                        m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
+                        bInvert = (Marshal.PtrToStringUni(pRegEntry) == "True");
                     }
                 }
                 ThrottleInvertCheckBox.Checked = bInvert;

@@ -400,7 +400,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     // Stored values use the invariant culture, and the text boxes show them in the
                     // current culture. SaveCurrentEntries reverses this.
                     dMaxThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
@@ -411,7 +411,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dMinThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -438,7 +438,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dMaxThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -447,7 +447,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dMinThrottle = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -467,10 +467,10 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     // Only the exact text "True" counts as true, which is what SaveCurrentEntries
                     // writes.
-                    bThrottleMotion = (Marshal.PtrToStringAuto(pData) == "True");
+                    bThrottleMotion = (Marshal.PtrToStringUni(pData) == "True");
                 }
             }
             ThrottleUseForCNCCheckBox.Checked = bThrottleMotion;
@@ -479,7 +479,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dMaxSpeed = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -496,7 +496,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dFreezeTime = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -510,7 +510,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dSpeedSearch = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -524,7 +524,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     dSpeedMaxValidPoint = double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
@@ -554,7 +554,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     nChannel = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(nChannel);
                     if (nIndex >= 0)
@@ -570,7 +570,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     nChannel2 = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex2 = FindAxisIndexFromChanel(nChannel2);
                     if (nIndex2 >= 0)
@@ -586,7 +586,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     nChannel3 = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex3 = FindAxisIndexFromChanel(nChannel3);
                     if (nIndex3 >= 0)
@@ -602,7 +602,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     nChannel4 = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex4 = FindAxisIndexFromChanel(nChannel4);
                     if (nIndex4 >= 0)
@@ -618,7 +618,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     nChannel5 = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex5 = FindAxisIndexFromChanel(nChannel5);
                     if (nIndex5 >= 0)
@@ -634,7 +634,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     nChannel6 = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex6 = FindAxisIndexFromChanel(nChannel6);
                     if (nIndex6 >= 0)
@@ -763,7 +763,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {   
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     int nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
@@ -777,7 +777,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     int nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
@@ -791,7 +791,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     int nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
@@ -805,7 +805,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     int nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
@@ -819,7 +819,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     int nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
@@ -833,7 +833,7 @@ namespace RenleLio
             {
                 if (dwDataSize > 2)
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                     int nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
@@ -876,11 +876,11 @@ namespace RenleLio
                     {
                         if (dwDataSize > 2)
                         {
-                            m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                            m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                             // bThrottleMotion is reused here only as a temporary.
                             // ThrottleUseForCNCCheckBox was already set from it before this loop,
                             // so the CNC checkbox is not affected.
-                            bThrottleMotion = (Marshal.PtrToStringAuto(pData) == "True");
+                            bThrottleMotion = (Marshal.PtrToStringUni(pData) == "True");
                             m_bInvert[i3] = bThrottleMotion;
                         }
                     }
@@ -941,7 +941,7 @@ namespace RenleLio
                 {
                     if (dataSize > 2)
                     {
-                        sPos = Marshal.PtrToStringAuto(pData);
+                        sPos = Marshal.PtrToStringUni(pData);
                         dPos = double.Parse(sPos, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }            
@@ -951,7 +951,7 @@ namespace RenleLio
                 {
                     if (dataSize > 2)
                     {
-                        sNeg = Marshal.PtrToStringAuto(pData);
+                        sNeg = Marshal.PtrToStringUni(pData);
                         dNeg = double.Parse(sNeg, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }            
@@ -961,7 +961,7 @@ namespace RenleLio
                 {
                     if (dataSize > 2)
                     {
-                        bInvert = (Marshal.PtrToStringAuto(pData) == "True");
+                        bInvert = (Marshal.PtrToStringUni(pData) == "True");
                     }
                 }            
                 switch (nIndex)
@@ -2041,8 +2041,8 @@ namespace RenleLio
                 {
                     if (dataSize > 2)
                     {
-                        m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
-                        bValue = (Marshal.PtrToStringAuto(pData) == "True");
+                        m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
+                        bValue = (Marshal.PtrToStringUni(pData) == "True");
                     }
                 }
                 Marshal.FreeHGlobal(pData);

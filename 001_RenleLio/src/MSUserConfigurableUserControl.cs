@@ -1080,8 +1080,8 @@ namespace RenleLio
                 ValueName += "Invert";
                 if ((ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1) && (uiValueLen > 2))
                 {
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
-                    invert = (Marshal.PtrToStringAuto(DataPos) == "True");
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
+                    invert = (Marshal.PtrToStringUni(DataPos) == "True");
                 }
                 ThrottleInvertCheckBox.Checked = invert;
                 Marshal.FreeHGlobal(DataPos);
@@ -1158,7 +1158,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     // Stored values use the invariant culture, while the text boxes show them in
                     // the current culture.
@@ -1171,7 +1171,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     dMinDB = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
@@ -1198,7 +1198,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
 
                     dMaxDB = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
@@ -1212,7 +1212,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     dMinDB = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
@@ -1233,9 +1233,9 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
-                    bThrottleMotion = (Marshal.PtrToStringAuto(DataPos) == "True");
+                    bThrottleMotion = (Marshal.PtrToStringUni(DataPos) == "True");
                 }
             }
             ThrottleUseForCNCCheckBox.Checked = bThrottleMotion;
@@ -1252,7 +1252,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(value);
@@ -1270,7 +1270,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(value);
@@ -1288,7 +1288,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(value);
@@ -1306,7 +1306,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(value);
@@ -1324,7 +1324,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(value);
@@ -1342,7 +1342,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     nIndex = FindAxisIndexFromChanel(value);
@@ -1469,7 +1469,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     // Only a stored 2, meaning throttle, changes a letter's type. Any other number
@@ -1487,7 +1487,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (value == 2)
@@ -1503,7 +1503,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (value == 2)
@@ -1519,7 +1519,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (value == 2)
@@ -1535,7 +1535,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (value == 2)
@@ -1551,7 +1551,7 @@ namespace RenleLio
                 if (uiValueLen > 2)
                 {
                     // Data is there.
-                    m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
+                    m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     if (value == 2)
@@ -1591,8 +1591,8 @@ namespace RenleLio
                     Dummy += "Invert";
                     if ((ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1) && (uiValueLen > 2))
                     {
-                        m_RegData.ValueInReg = Marshal.PtrToStringAuto(DataPos);
-                        invert = (Marshal.PtrToStringAuto(DataPos) == "True");
+                        m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
+                        invert = (Marshal.PtrToStringUni(DataPos) == "True");
                         m_bInvert[l] = invert;
                     }
                     ThrottleInvertCheckBox.Checked = invert;
@@ -1666,7 +1666,7 @@ namespace RenleLio
                     if (uiValueLen > 2)
                     {
                         // Data is there.
-                        DeadbandPosStr = Marshal.PtrToStringAuto(DataPos);
+                        DeadbandPosStr = Marshal.PtrToStringUni(DataPos);
 
                         DeadbandPos = Double.Parse(DeadbandPosStr, System.Globalization.CultureInfo.InvariantCulture);
 
@@ -1679,7 +1679,7 @@ namespace RenleLio
                     if (uiValueLen > 2)
                     {
                         // Data is there.
-                        DeadbandNegStr = Marshal.PtrToStringAuto(DataPos);
+                        DeadbandNegStr = Marshal.PtrToStringUni(DataPos);
 
                         DeadbandNeg = Double.Parse(DeadbandNegStr, System.Globalization.CultureInfo.InvariantCulture);
                     }
@@ -1691,7 +1691,7 @@ namespace RenleLio
                     if (uiValueLen > 2)
                     {
                         // Data is there.
-                        invert = (Marshal.PtrToStringAuto(DataPos) == "True");
+                        invert = (Marshal.PtrToStringUni(DataPos) == "True");
                     }
                 }
 

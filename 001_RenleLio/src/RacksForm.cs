@@ -452,7 +452,7 @@ namespace RenleLio
                     // A size of 2 bytes or less is only the UTF-16 terminator, so the value is
                     // stored as "".
                     if ( dwSize > 2)
-                        strData = Marshal.PtrToStringAuto(ptrReadData );
+                        strData = Marshal.PtrToStringUni(ptrReadData );
                     else
                         strData = "";
 
@@ -685,7 +685,7 @@ namespace RenleLio
                                 // counts as empty.
                                 if (dwSize > 2)
                                 {
-                                    m_RegEntries[i].ValueInReg = Marshal.PtrToStringAuto(ptrReadData);
+                                    m_RegEntries[i].ValueInReg = Marshal.PtrToStringUni(ptrReadData);
                                 }
                                 else
                                 {
@@ -1560,7 +1560,7 @@ namespace RenleLio
                         {
                             if (dwSize > 2)
                             {
-                                LoadKeyData.ValueInReg = Marshal.PtrToStringAuto(ptrReadData);
+                                LoadKeyData.ValueInReg = Marshal.PtrToStringUni(ptrReadData);
                             }
                             else
                             {
@@ -1684,7 +1684,7 @@ namespace RenleLio
                         {
                             if (dwSize > 2)
                             {
-                                LoadKeyData.ValueInReg = Marshal.PtrToStringAuto(ptrReadData);
+                                LoadKeyData.ValueInReg = Marshal.PtrToStringUni(ptrReadData);
                             }
                             else
                             {

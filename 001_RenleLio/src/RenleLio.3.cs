@@ -231,7 +231,7 @@ namespace RenleLio
                                     {
                                         if (nBufLen > 2)
                                         {
-                                            sDataValues[i] = Marshal.PtrToStringAuto(pReadData);
+                                            sDataValues[i] = Marshal.PtrToStringUni(pReadData);
                                         }
                                         else
                                             sDataValues[i] = "";
@@ -277,7 +277,7 @@ namespace RenleLio
                     if ((ReadRegistry(nVelbetorId, RegDataEntry.RegLocation, RegDataEntry.RegKey, pReadData, ref nBufLen, nRegDataType) == 1) &&
                                 (nBufLen > 2))
                     {
-                        RegDataEntry.ValueInReg = Marshal.PtrToStringAuto(pReadData);
+                        RegDataEntry.ValueInReg = Marshal.PtrToStringUni(pReadData);
                     }
 
                     // An empty or missing value falls back to NumericDefault, or to "0" when no
@@ -306,7 +306,7 @@ namespace RenleLio
                     if ((ReadRegistry(nVelbetorId, RegDataEntry.RegLocation, RegDataEntry.RegKey, pReadData, ref nBufLen, nRegDataType) == 1) &&
                                 (nBufLen > 2))
                     {
-                        RegDataEntry.ValueInReg = Marshal.PtrToStringAuto(pReadData);
+                        RegDataEntry.ValueInReg = Marshal.PtrToStringUni(pReadData);
                         // Validation runs before the default check. A stored value that cannot be
                         // repaired is cleared to "", and the default or zero below then replaces
                         // it.
@@ -387,7 +387,7 @@ namespace RenleLio
                             {
                                 if (nBufLen > 2)
                                 {
-                                    RegDataEntry.ValueInReg = Marshal.PtrToStringAuto(pReadData);
+                                    RegDataEntry.ValueInReg = Marshal.PtrToStringUni(pReadData);
                                     ValidateValueInReg(RegDataEntry);
                                 }
                                 else

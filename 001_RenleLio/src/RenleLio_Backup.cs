@@ -91,13 +91,13 @@ namespace RenleLio
                                     // A returned length of 2 bytes or less is treated as no value,
                                     // the same as a failed read.
                                     if (dwDataLen > 2)
-                                        tempRegData1.ValueInReg = Marshal.PtrToStringAuto(pRegBuffer);
+                                        tempRegData1.ValueInReg = Marshal.PtrToStringUni(pRegBuffer);
                                     else
                                         tempRegData1.ValueInReg = "";
                                 }
                                 else
                                     tempRegData1.ValueInReg = "";
-                                // PtrToStringAuto has already copied the text into a managed
+                                // PtrToStringUni has already copied the text into a managed
                                 // string, so the native buffer can be freed here on every path.
                                 Marshal.FreeHGlobal(pRegBuffer);
 
@@ -166,7 +166,7 @@ namespace RenleLio
                                 if (ReadRegistry(nVelbetorID, tempRegData1.RegLocation, tempRegData1.RegKey, pRegBuffer, ref dwDataLen, dwType) == 1)
                                 {
                                     if (dwDataLen > 2)
-                                        tempRegData1.ValueInReg = Marshal.PtrToStringAuto(pRegBuffer);
+                                        tempRegData1.ValueInReg = Marshal.PtrToStringUni(pRegBuffer);
                                     else
                                         tempRegData1.ValueInReg = "";
                                 }
@@ -659,7 +659,7 @@ namespace RenleLio
                                     // A returned length of 2 bytes or less is stored as an empty
                                     // value, just as a failed read is.
                                     if (dwDataLen > 2)
-                                        m_SystemActionRegEntries[i].ValueInReg = Marshal.PtrToStringAuto(pRegBuffer);
+                                        m_SystemActionRegEntries[i].ValueInReg = Marshal.PtrToStringUni(pRegBuffer);
                                     else
                                         m_SystemActionRegEntries[i].ValueInReg = "";
                                 }
@@ -759,7 +759,7 @@ namespace RenleLio
                                 if (ReadRegistry(nVelbetorID, m_RacksKeys[i].RegLocation, m_RacksKeys[i].RegKey, pRegBuffer, ref dwDataLen, dwType) == 1)
                                 {
                                     if (dwDataLen > 2)
-                                        m_RacksKeys[i].ValueInReg = Marshal.PtrToStringAuto(pRegBuffer);
+                                        m_RacksKeys[i].ValueInReg = Marshal.PtrToStringUni(pRegBuffer);
                                     else
                                         m_RacksKeys[i].ValueInReg = "";
                                 }
@@ -971,7 +971,7 @@ namespace RenleLio
                                 if (ReadRegistry(nVelbetorID, m_ToolsKeys[i].RegLocation, m_ToolsKeys[i].RegKey, pRegBuffer, ref dwDataLen, dwType) == 1)
                                 {
                                     if (dwDataLen > 2)
-                                        m_ToolsKeys[i].ValueInReg = Marshal.PtrToStringAuto(pRegBuffer);
+                                        m_ToolsKeys[i].ValueInReg = Marshal.PtrToStringUni(pRegBuffer);
                                     else
                                         m_ToolsKeys[i].ValueInReg = "";
                                 }

@@ -476,7 +476,7 @@ namespace RenleLio
                                 // as no value, the same as a failed read.
                                 if (readCount > 2)
                                 {
-                                    m_RegEntries[i].ValueInReg = Marshal.PtrToStringAuto(pStr);
+                                    m_RegEntries[i].ValueInReg = Marshal.PtrToStringUni(pStr);
                                 }
                                 else
                                 {
@@ -780,7 +780,7 @@ namespace RenleLio
                             {
                                 if (readCount > 2)
                                 {
-                                    m_RackRegEntries[i].ValueInReg = Marshal.PtrToStringAuto(pStr);
+                                    m_RackRegEntries[i].ValueInReg = Marshal.PtrToStringUni(pStr);
                                 }
                                 else
                                 {

@@ -220,14 +220,14 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dMaxThrottle = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
             }
             strEntry = "MinThrottle";
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dMinThrottle = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
             }
             InputData.NumDecimals = 1;
@@ -244,10 +244,10 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 // Exact, case-sensitive match against the "True" that SaveCurrentEntries writes;
                 // any other stored text reads as false.
-                b = (Marshal.PtrToStringAuto(pData) == "True");
+                b = (Marshal.PtrToStringUni(pData) == "True");
             }
             ThrottleUseForCNCCheckBox.Checked = b;
 
@@ -255,7 +255,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dMaxSpeed = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
             }
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
@@ -268,7 +268,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dFreezeTime = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
             }
             InputData.NumDecimals = 1;
@@ -281,7 +281,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dSpeedSearch = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
             }
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
@@ -294,7 +294,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 dMaxValidPointSpeed = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
             }
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
@@ -322,7 +322,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 nChannel = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 nIndex = FindAxisIndexFromChanel(nChannel); 
                 if (nIndex >= 0)
@@ -336,7 +336,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 nChannel = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 nIndex = FindAxisIndexFromChanel(nChannel);
                 if (nIndex >= 0)
@@ -350,7 +350,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 nChannel = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 nIndex = FindAxisIndexFromChanel(nChannel);
             }
@@ -360,7 +360,7 @@ namespace RenleLio
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
                 nLen > (2))
             {
-                m_RegData.ValueInReg = Marshal.PtrToStringAuto(pData);
+                m_RegData.ValueInReg = Marshal.PtrToStringUni(pData);
                 nChannel = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 nIndex = FindAxisIndexFromChanel(nChannel);
                 if (nIndex >= 0)
@@ -482,7 +482,7 @@ namespace RenleLio
                 if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, KeyName, pData, ref nLen, nDataType) == 1 &&
                     nLen > (2))
                 {
-                    strPos = Marshal.PtrToStringAuto(pData);
+                    strPos = Marshal.PtrToStringUni(pData);
                     dPos = Double.Parse(strPos, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 KeyName = AxisNames[m_nChannelIndexes[nIndex]];
@@ -490,7 +490,7 @@ namespace RenleLio
                 if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, KeyName, pData, ref nLen, nDataType) == 1 &&
                     nLen > (2))
                 {
-                    strNeg = Marshal.PtrToStringAuto(pData);
+                    strNeg = Marshal.PtrToStringUni(pData);
                     dNeg = Double.Parse(strNeg, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 KeyName = AxisNames[m_nChannelIndexes[nIndex]];
@@ -498,7 +498,7 @@ namespace RenleLio
                 if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, KeyName, pData, ref nLen, nDataType) == 1 &&
                     nLen > (2))
                 {
-                    bInvert = (Marshal.PtrToStringAuto(pData) == "True");
+                    bInvert = (Marshal.PtrToStringUni(pData) == "True");
                 }
                 switch (nIndex)
                 {
