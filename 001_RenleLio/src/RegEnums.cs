@@ -69,7 +69,6 @@ namespace RenleLio
         EK_VELBETOR031_NON_USER = 3,
         EK_EOSPOLI_NON_USER = 4,
         EK_MS_NON_USER = 5,
-        EK_MS_USER = 6,
-        EK_CREATE_AXIS = 7
+        EK_MS_USER = 6
     }
 }

@@ -199,6 +199,9 @@ namespace RenleLio
                 RegDataEntry.RegLocation = "Axis" + nAxisIndex.ToString(CultureInfo.InvariantCulture) + "\\" + prevRegLoc;
             }
 
+            // A value read below is not a fallback unless a branch applies one.
+            RegDataEntry.bNumericDefaultApplied = false;
+
             switch (RegDataEntry.KeyType)
             {
                 // These key types keep whatever ValueInReg already holds.

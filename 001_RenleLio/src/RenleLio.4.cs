@@ -185,7 +185,7 @@ namespace RenleLio
 
             // The initial folder is the Velbetor folder under the shared application data folder.
             // RestoreDirectory puts the working directory back after the dialog closes.
-            ofd.InitialDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+@"\Deva\";
+            ofd.InitialDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+@"\Velbetor\";
             ofd.Filter = "xml files (*.xml)|*.xml|All files (*.*)|*.*";
             ofd.FilterIndex = 1;
             ofd.RestoreDirectory = true;

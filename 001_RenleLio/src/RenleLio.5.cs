@@ -844,10 +844,16 @@ namespace RenleLio
                     return false;
                 }
             }
+            catch (PlatformNotSupportedException)
+            {
+                // Only the access-control step can throw this, where the system has no Windows
+                // file permissions; the file was fully written by then.
+                return true;
+            }
             catch (Exception ex)
             {
-                // Any exception returns false, and the caller gets no detail about the cause. This
-                // includes a failure in the access-control step after the file was fully written.
+                // Any other exception returns false, and the caller gets no detail about the
+                // cause.
                 return false;
             }
         }

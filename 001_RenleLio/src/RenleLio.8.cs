@@ -543,6 +543,14 @@ namespace RenleLio
                     case (int)ENUMREGTYPES.InterfaceControl:
                         EditInterfaceControl(RegData[j]);
                         return;
+                    case (int)ENUMREGTYPES.Button:
+                        // Defines the axis of this per-axis tab; the form writes its own values.
+                        using (CreateAxisForm AxisForm = new CreateAxisForm(RegData[j], this, RegData[j].AxisTabIndex))
+                        {
+                            AxisForm.ShowDialog(this);
+                        }
+                        ReloadAxisStrings();
+                        return;
                 }
                 if (EditForm != null)
                 {
@@ -554,6 +562,8 @@ namespace RenleLio
                     return;
                 }
 
+                // What the user entered is no longer a default.
+                RegData[j].bNumericDefaultApplied = false;
                 ShowSelection();
                 SaveChangedEntry(j);
                 if (RegData[j].RegKey == AxesMaskString && RegData[j].AxisTabIndex == -1)
@@ -655,15 +665,6 @@ namespace RenleLio
                     MSUser.LoadValues();
                     HostForm.Controls.Add(MSUser);
                     break;
-                case (int)ENUM_INTERFACE_CONTROL.EK_CREATE_AXIS:
-                    HostForm.Dispose();
-                    using (CreateAxisForm AxisForm = new CreateAxisForm(RegEntry, this, RegEntry.AxisTabIndex))
-                    {
-                        AxisForm.ShowDialog(this);
-                    }
-                    ReloadAxisStrings();
-                    RefreshPropertySelect();
-                    return;
                 default:
                     HostForm.Dispose();
                     return;

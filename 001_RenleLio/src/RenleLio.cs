@@ -144,15 +144,15 @@ namespace RenleLio
                                         CurrentRegDataType = int.Parse(XmlString.Substring(RegKeyPos + 13, RegKeyPosEnd - RegKeyPos - 13));
                                     }
                                     
-                                    //let's find the DevaId value, should be an INT in string format
-                                    RegKeyPos = XmlString.IndexOf("<DevaId>", ArchiveStart, ArchiveEnd - ArchiveStart);
-                                    RegKeyPosEnd = XmlString.IndexOf("</DevaId>", ArchiveStart, ArchiveEnd - ArchiveStart);
+                                    //let's find the VelbetorId value, should be an INT in string format
+                                    RegKeyPos = XmlString.IndexOf("<VelbetorId>", ArchiveStart, ArchiveEnd - ArchiveStart);
+                                    RegKeyPosEnd = XmlString.IndexOf("</VelbetorId>", ArchiveStart, ArchiveEnd - ArchiveStart);
 
-                                    // 8 is the length of "<DevaId>".
-                                    CurrentDevaId = int.Parse(XmlString.Substring(RegKeyPos + 8, RegKeyPosEnd - RegKeyPos - 8));
+                                    // 12 is the length of "<VelbetorId>".
+                                    CurrentDevaId = int.Parse(XmlString.Substring(RegKeyPos + 12, RegKeyPosEnd - RegKeyPos - 12));
 
                                     // This flag is set when this device id, or the shared
-                                    // "DevaCmm" location, is already in DevaIdArray, that is, when
+                                    // "VelbetorCmm" location, is already in DevaIdArray, that is, when
                                     // its registry was already cleared during this load.
                                     bool AxisClearRequired = false;
 
@@ -161,11 +161,11 @@ namespace RenleLio
                                     {
                                         if(DevaIdArray != null)
                                         {
-                                            // All DevaCmm locations share one "DevaCmm" slot in
+                                            // All VelbetorCmm locations share one "VelbetorCmm" slot in
                                             // the array, whatever their device id.
-                                            if(CurrentRegistryLocation.Contains("DevaCmm"))
+                                            if(CurrentRegistryLocation.Contains("VelbetorCmm"))
                                             {
-                                                if(DevaIdArray[i] == "DevaCmm")
+                                                if(DevaIdArray[i] == "VelbetorCmm")
                                                     AxisClearRequired = true;
 
                                             }else if(DevaIdArray[i] == CurrentDevaId.ToString(CultureInfo.InvariantCulture))
@@ -179,8 +179,8 @@ namespace RenleLio
                                         // The registry of a device is cleared once, before its
                                         // first entry is restored. Clearing it again later would
                                         // wipe the entries already restored from this file.
-                                        if(CurrentRegistryLocation.Contains("DevaCmm"))
-                                            DeleteRegistry((uint)CurrentDevaId, "DevaCmm");
+                                        if(CurrentRegistryLocation.Contains("VelbetorCmm"))
+                                            DeleteRegistry((uint)CurrentDevaId, "VelbetorCmm");
                                         else
                                             DeleteRegistry((uint)CurrentDevaId, null);
 
@@ -202,8 +202,8 @@ namespace RenleLio
                                             }
                                         }
 
-                                        if(CurrentRegistryLocation.Contains("DevaCmm"))
-                                            DevaIdArray[nIndex - 1] = "DevaCmm";
+                                        if(CurrentRegistryLocation.Contains("VelbetorCmm"))
+                                            DevaIdArray[nIndex - 1] = "VelbetorCmm";
                                         else
                                             DevaIdArray[nIndex - 1] = CurrentDevaId.ToString(CultureInfo.InvariantCulture);
                                     }

@@ -82,13 +82,13 @@ namespace RenleLio
         {
             m_RegEntry = new RegEntryData();
             m_RegEntry.RegKey = ToolMaskString;
-            m_RegEntry.RegLocation = "DevaCmm\\Tools";
+            m_RegEntry.RegLocation = "VelbetorCmm\\Tools";
             m_RegEntry.DevaId = 4;
             m_RegEntry.RegDataType = (uint)Microsoft.Win32.RegistryValueKind.String;
 
             m_MachineTypeRegEntry = new RegEntryData();
             m_MachineTypeRegEntry.RegKey = "MachineType";
-            m_MachineTypeRegEntry.RegLocation = "DevaCmm\\Tools";
+            m_MachineTypeRegEntry.RegLocation = "VelbetorCmm\\Tools";
             m_MachineTypeRegEntry.DevaId = 4;
             m_MachineTypeRegEntry.RegDataType = (uint)Microsoft.Win32.RegistryValueKind.String;
 
@@ -172,7 +172,7 @@ namespace RenleLio
 
             m_RackRegEntry = new RegEntryData();
             m_RackRegEntry.RegKey = "Racks";
-            m_RackRegEntry.RegLocation = "DevaCmm\\Racks";
+            m_RackRegEntry.RegLocation = "VelbetorCmm\\Racks";
             m_RackRegEntry.DevaId = 4;
             m_RackRegEntry.RegDataType = (uint)Microsoft.Win32.RegistryValueKind.String;
 
