@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -154,17 +155,18 @@ namespace RenleLio.Tests
         }
 
         /// <summary>
-        /// Runs trigger, and acts on the first dialog of type T that it shows.
+        /// Runs trigger, and acts on the first new dialog of type T that it shows.
         /// </summary>
         public static void WithDialog<T>(Action<T> onDialog, Action trigger) where T : Form
         {
             bool shown = false;
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T dialog && dialog.Visible)
+                    if (form is T dialog && dialog.Visible && !before.Contains(form))
                     {
                         timer.Stop();
                         shown = true;

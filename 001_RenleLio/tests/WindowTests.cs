@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,9 +15,129 @@ namespace RenleLio.Tests
             using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
             {
                 Assert.Equal(new[] { "General", "Tools and joysticks", "Axis X", "Axis Y", "Axis Z" },
-                    new[] { 0, 1, 2, 3, 4 }.Select(i => Harness.Tabs(window).TabPages[i].Text));
+                    Harness.Tabs(window).TabPages.Cast<TabPage>().Select(page => page.Text));
                 Assert.Equal("Bench 7", Harness.ValueOf(window, "Machine name"));
             }
+        }
+
+        [Fact]
+        public void BrowseEnablesButtonsByRowAndLevelAndMovesBetweenAxisTabs()
+        {
+            using (RenleLio window = Harness.Open())
+            {
+                Harness.Select(window, "Machine name");
+                Assert.True(Harness.Page(window).lEditButton.Enabled);
+                Assert.True(Harness.Page(window).lClearButton.Enabled);
+
+                Harness.Select(window, "Drive letter");
+                Assert.True(Harness.Page(window).lEditButton.Enabled);
+                Assert.False(Harness.Page(window).lClearButton.Enabled);
+
+                Harness.Select(window, "Service contact");
+                Assert.False(Harness.Page(window).lEditButton.Enabled);
+                Assert.Empty(Harness.View(window).SelectedItems);
+
+                Harness.Tabs(window).SelectedIndex = 2;
+                int row = Harness.Select(window, "Channel");
+                Harness.Call(window, "OnTabKeyDown", null, new KeyEventArgs(Keys.Right));
+                Assert.Equal(3, Harness.Tabs(window).SelectedIndex);
+                Assert.Equal(row, Harness.Page(window).m_CurrentSelectedProperty);
+            }
+        }
+
+        [Fact]
+        public void ClearEmptiesTheStoredValue()
+        {
+            using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
+            {
+                Harness.Select(window, "Machine name");
+                Harness.Page(window).lClearButton.PerformClick();
+                Assert.Null(Harness.Read(4, "VelbetorCmm", "MachineName"));
+                Assert.Equal("Not Set*", Harness.ValueOf(window, "Machine name"));
+            }
+        }
+
+        [Fact]
+        public void CloseRollsBackEditsMadeSinceApply()
+        {
+            using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
+            {
+                EditMachineName(window, "Line 3");
+                window.Close();
+            }
+            Assert.Equal("Bench 7", Harness.Read(4, "VelbetorCmm", "MachineName"));
+        }
+
+        [Fact]
+        public void CloseAfterApplyKeepsEditsAndWritesAnAutoBackup()
+        {
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
+            {
+                EditMachineName(window, "Line 3");
+                Harness.Get<Button>(window, "ApplyButton").PerformClick();
+                Harness.Get<Button>(window, "CloseButton").PerformClick();
+            }
+            Assert.Equal("Line 3", Harness.Read(4, "VelbetorCmm", "MachineName"));
+            FileInfo backup = new DirectoryInfo(Harness.DataFolder).GetFiles("AutoBackup*.xml").OrderBy(file => file.LastWriteTime).Last();
+            Assert.True(backup.LastWriteTime >= start);
+            Assert.Contains("<Value>Line 3</Value>", File.ReadAllText(backup.FullName));
+        }
+
+        [Fact]
+        public void BackupFileIsRestored()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "renlelio-backup.xml");
+            using (RenleLio window = Harness.Open((4, "", "AxesMask", "3"), (4, "VelbetorCmm", "MachineName", "Bench 7"), (2, "Motion", "Approach", "0.0025")))
+            {
+                Assert.True(window.CreateBackupFile(3, new[] { 0, 2, 4 }, new[] { 0, 2, 4 }, file));
+                Harness.Write(4, "", "AxesMask", "7");
+                Harness.Write(4, "VelbetorCmm", "MachineName", "Other");
+                Harness.Write(2, "Motion", "Approach", "0.5");
+
+                Assert.True((bool)Harness.Call(window, "LoadXmlBackup", file));
+                Assert.Equal(4, Harness.Tabs(window).TabCount);
+            }
+            Assert.Equal("3", Harness.Read(4, "", "AxesMask"));
+            Assert.Equal("Bench 7", Harness.Read(4, "VelbetorCmm", "MachineName"));
+            Assert.Equal("0.0025", Harness.Read(2, "Motion", "Approach"));
+        }
+
+        [Fact]
+        public void WrongAccessCodeLeavesLevelZero()
+        {
+            using (RenleLio window = Harness.Open())
+            {
+                Harness.WithDialog<CodeLevelForm>(dialog =>
+                {
+                    Harness.Find<MaskedTextBox>(dialog, "EnterCodeMaskedTextBox").Text = "1234";
+                    Harness.Find<Button>(dialog, "OkButton").PerformClick();
+                }, () => Harness.Page(window).lCodeButton.PerformClick());
+                Assert.Equal(0, window.m_nSecurityLevel);
+                Assert.Equal("Code Level0", Harness.Page(window).lCodeLabel.Text);
+                Assert.False(Harness.Page(window).lRestoreButton.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TimerShowsValuesTheServiceReportsAsChanged()
+        {
+            using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
+            {
+                Harness.Write(4, "VelbetorCmm", "MachineName", "Bench 8");
+                EventWaitHandle.OpenExisting("RenleLioUpdates").Set();
+                Harness.Call(window, "OnMainFormTimer", null, EventArgs.Empty);
+                Assert.Equal("Bench 8", Harness.ValueOf(window, "Machine name"));
+            }
+        }
+
+        private static void EditMachineName(RenleLio window, string name)
+        {
+            Harness.Edit<StringInputForm>(window, "Machine name", dialog =>
+            {
+                Harness.Find<TextBox>(dialog, "TextEditTextBox").Text = name;
+                Harness.Find<Button>(dialog, "TextEditOkButton").PerformClick();
+            });
         }
     }
 }

@@ -1,0 +1,39 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace RenleLio.Tests
+{
+    /// <summary>
+    /// Each joystick control opens from its row, saves its values under the row's location on OK,
+    /// and opens the button properties where it has them.
+    /// </summary>
+    public class JoystickTests
+    {
+        [Theory]
+        [InlineData("Deva031 joystick (user)", "VelbetorCmm\\Deva031", "Deva031UserConfigurableUserControl", true)]
+        [InlineData("Velbetor031 joystick", "VelbetorCmm\\Velbetor031", "Velbetor031NonUserConfigurableUserControl", true)]
+        [InlineData("EosPoli joystick", "VelbetorCmm\\EosPoli", "EosPoliNonUserConfigurableUserControl", false)]
+        [InlineData("MS joystick", "VelbetorCmm\\MSNonUser", "MSNonUserConfigurableUserControl", true)]
+        [InlineData("MS joystick (user)", "VelbetorCmm\\MSUser", "MSUserConfigurableUserControl", true)]
+        public void ControlSavesItsValues(string title, string location, string control, bool hasProperties)
+        {
+            using (RenleLio window = Harness.Open())
+            {
+                Harness.Tabs(window).SelectedIndex = 1;
+                Harness.Edit<PropertiesControlForm>(window, title, host =>
+                {
+                    Control joystick = Harness.Find<Control>(host, control);
+                    if (hasProperties)
+                    {
+                        Harness.WithDialog<PropertiesControlForm>(properties =>
+                            Harness.Find<Button>(properties, "OKButton").PerformClick(),
+                            () => Harness.Find<Button>(joystick, "PropertiesButton").PerformClick());
+                        Assert.NotNull(Harness.Read(4, location, "ButtonAction48"));
+                    }
+                    Harness.Find<Button>(joystick, "OkButton").PerformClick();
+                });
+                Assert.NotNull(Harness.Read(4, location, "MaxThrottle"));
+            }
+        }
+    }
+}
