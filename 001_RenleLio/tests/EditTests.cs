@@ -15,11 +15,7 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open())
             {
-                Harness.Edit<NumericEditForms>(window, "Probe settle time", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "NumericTextBox").Text = "250";
-                    Harness.Find<Button>(dialog, "NumEditOkButton").PerformClick();
-                });
+                Harness.EnterText<NumericEditForms>(window, "Probe settle time", "250");
                 Assert.Equal("250*", Harness.ValueOf(window, "Probe settle time"));
             }
             using (RenleLio window = Harness.Reopen())
@@ -33,11 +29,7 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open())
             {
-                Harness.Edit<NumericEditForms>(window, "Approach distance", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "NumericTextBox").Text = (2.5).ToString();
-                    Harness.Find<Button>(dialog, "NumEditOkButton").PerformClick();
-                });
+                Harness.EnterText<NumericEditForms>(window, "Approach distance", (2.5).ToString());
                 Assert.Equal("0.0025", Harness.Read(2, "Motion", "Approach"));
             }
         }
@@ -47,11 +39,7 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open())
             {
-                Harness.Edit<NumericEditForms>(window, "Servo gain", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "NumericTextBox").Text = (1.5).ToString();
-                    Harness.Find<Button>(dialog, "NumEditOkButton").PerformClick();
-                });
+                Harness.EnterText<NumericEditForms>(window, "Servo gain", (1.5).ToString());
             }
             using (RenleLio window = Harness.Reopen())
             {
@@ -64,16 +52,8 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open())
             {
-                Harness.Edit<TextInputForm>(window, "Drive letter", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "TextEditTextBox").Text = "Q";
-                    Harness.Find<Button>(dialog, "TextEditOkButton").PerformClick();
-                });
-                Harness.Edit<TextInputForm>(window, "Controller address", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "TextEditTextBox").Text = "0x1F";
-                    Harness.Find<Button>(dialog, "TextEditOkButton").PerformClick();
-                });
+                Harness.EnterText<TextInputForm>(window, "Drive letter", "Q");
+                Harness.EnterText<TextInputForm>(window, "Controller address", "0x1F");
                 Assert.Equal("Q", Harness.Read(4, "VelbetorCmm", "DriveLetter"));
                 Assert.Equal("0x1F", Harness.Read(4, "VelbetorCmm", "Address"));
             }
@@ -84,11 +64,7 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open())
             {
-                Harness.Edit<StringInputForm>(window, "Machine name", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "TextEditTextBox").Text = "Line 3";
-                    Harness.Find<Button>(dialog, "TextEditOkButton").PerformClick();
-                });
+                Harness.EnterText<StringInputForm>(window, "Machine name", "Line 3");
                 Assert.Equal("Line 3", Harness.Read(4, "VelbetorCmm", "MachineName"));
                 Assert.Equal("Line 3*", Harness.ValueOf(window, "Machine name"));
             }
@@ -147,11 +123,7 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open())
             {
-                Harness.Edit<NumericEditForms>(window, "Enabled axes", dialog =>
-                {
-                    Harness.Find<TextBox>(dialog, "NumericTextBox").Text = "9";
-                    Harness.Find<Button>(dialog, "NumEditOkButton").PerformClick();
-                });
+                Harness.EnterText<NumericEditForms>(window, "Enabled axes", "9");
                 Assert.Equal(4, Harness.Tabs(window).TabCount);
                 Assert.Equal("Axis S", Harness.Tabs(window).TabPages[3].Text);
                 Assert.Equal("9", Harness.Read(4, "", "AxesMask"));

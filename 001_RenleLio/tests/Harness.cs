@@ -112,6 +112,20 @@ namespace RenleLio.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Edits the row in its one-box editor T: types text into the box and presses OK.
+        /// </summary>
+        public static void EnterText<T>(RenleLio window, string title, string text) where T : Form
+        {
+            string box = typeof(T) == typeof(NumericEditForms) ? "NumericTextBox" : "TextEditTextBox";
+            string ok = typeof(T) == typeof(NumericEditForms) ? "NumEditOkButton" : "TextEditOkButton";
+            Edit<T>(window, title, dialog =>
+            {
+                Find<TextBox>(dialog, box).Text = text;
+                Find<Button>(dialog, ok).PerformClick();
+            });
+        }
+
         public static ListView View(RenleLio window)
         {
             return (ListView)Call(window, "GetPropertyView", Get<int>(window, "m_CurrentTabIndex"));

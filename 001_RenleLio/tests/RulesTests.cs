@@ -1,5 +1,3 @@
-using System;
-using System.Threading;
 using System.Windows.Forms;
 using VelbetorRegEntryData;
 using Xunit;
@@ -7,8 +5,8 @@ using Xunit;
 namespace RenleLio.Tests
 {
     /// <summary>
-    /// The rules that editing and browsing rest on: value validation, the conditions that show a
-    /// row, and which update records refresh a row.
+    /// The rules that editing and browsing rest on: value validation and the conditions that
+    /// show a row.
     /// </summary>
     public class RulesTests
     {
@@ -80,18 +78,6 @@ namespace RenleLio.Tests
             row.MatchWithValue = "1";
             row.PerAxisMatchWithValue = "1";
             Assert.Equal(shown, Matches(field, row));
-        }
-
-        [Fact]
-        public void UpdateOfAnotherDeviceLeavesTheRow()
-        {
-            using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
-            {
-                Harness.Write(2, "VelbetorCmm", "MachineName", "Bench 8");
-                EventWaitHandle.OpenExisting("RenleLioUpdates").Set();
-                Harness.Call(window, "OnMainFormTimer", null, EventArgs.Empty);
-                Assert.Equal("Bench 7", Harness.ValueOf(window, "Machine name"));
-            }
         }
 
         private static RegEntryData Row(string key, string value)

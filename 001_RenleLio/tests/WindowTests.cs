@@ -62,7 +62,7 @@ namespace RenleLio.Tests
         {
             using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
             {
-                EditMachineName(window, "Line 3");
+                Harness.EnterText<StringInputForm>(window, "Machine name", "Line 3");
                 window.Close();
             }
             Assert.Equal("Bench 7", Harness.Read(4, "VelbetorCmm", "MachineName"));
@@ -74,7 +74,7 @@ namespace RenleLio.Tests
             DateTime start = DateTime.Now.AddSeconds(-1);
             using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
             {
-                EditMachineName(window, "Line 3");
+                Harness.EnterText<StringInputForm>(window, "Machine name", "Line 3");
                 Harness.Get<Button>(window, "ApplyButton").PerformClick();
                 Harness.Get<Button>(window, "CloseButton").PerformClick();
             }
@@ -119,25 +119,21 @@ namespace RenleLio.Tests
             }
         }
 
-        [Fact]
-        public void TimerShowsValuesTheServiceReportsAsChanged()
+        /// <summary>
+        /// An update of the row's device refreshes it; the same value of another device does not.
+        /// </summary>
+        [Theory]
+        [InlineData(4u, "Bench 8")]
+        [InlineData(2u, "Bench 7")]
+        public void TimerShowsValuesTheServiceReportsAsChanged(uint device, string shown)
         {
             using (RenleLio window = Harness.Open((4, "VelbetorCmm", "MachineName", "Bench 7")))
             {
-                Harness.Write(4, "VelbetorCmm", "MachineName", "Bench 8");
+                Harness.Write(device, "VelbetorCmm", "MachineName", "Bench 8");
                 EventWaitHandle.OpenExisting("RenleLioUpdates").Set();
                 Harness.Call(window, "OnMainFormTimer", null, EventArgs.Empty);
-                Assert.Equal("Bench 8", Harness.ValueOf(window, "Machine name"));
+                Assert.Equal(shown, Harness.ValueOf(window, "Machine name"));
             }
-        }
-
-        private static void EditMachineName(RenleLio window, string name)
-        {
-            Harness.Edit<StringInputForm>(window, "Machine name", dialog =>
-            {
-                Harness.Find<TextBox>(dialog, "TextEditTextBox").Text = name;
-                Harness.Find<Button>(dialog, "TextEditOkButton").PerformClick();
-            });
         }
     }
 }
