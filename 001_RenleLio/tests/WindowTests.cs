@@ -90,12 +90,31 @@ namespace RenleLio.Tests
             string file = Path.Combine(Path.GetTempPath(), "renlelio-backup.xml");
             using (RenleLio window = Harness.Open((4, "", "AxesMask", "3"), (4, "VelbetorCmm", "MachineName", "Bench 7"), (2, "Motion", "Approach", "0.0025")))
             {
-                Assert.True(window.CreateBackupFile(3, new[] { 0, 2, 4 }, new[] { 0, 2, 4 }, file));
+                File.Delete(file);
+                Harness.WithDialog<BackupRestoreProductSelect>(select =>
+                {
+                    foreach (CheckBox product in select.Controls.OfType<CheckBox>())
+                    {
+                        product.Checked = true;
+                    }
+                    Harness.WithDialog<Form>(save =>
+                    {
+                        save.Controls.OfType<ComboBox>().First(name => name.Text == "").Text = file;
+                        save.Controls.OfType<Button>().First(button => button.Text == "Save").PerformClick();
+                    }, () => Harness.Find<Button>(select, "OkButton").PerformClick());
+                }, () => Harness.Page(window).lBackupButton.PerformClick());
+                Assert.Contains("<Value>Bench 7</Value>", File.ReadAllText(file));
                 Harness.Write(4, "", "AxesMask", "7");
                 Harness.Write(4, "VelbetorCmm", "MachineName", "Other");
                 Harness.Write(2, "Motion", "Approach", "0.5");
 
-                Assert.True((bool)Harness.Call(window, "LoadXmlBackup", file));
+                // Restore needs level 2, which no shipped code grants: the handler is run behind
+                // the disabled button.
+                Harness.WithDialog<Form>(open =>
+                {
+                    open.Controls.OfType<ComboBox>().First(name => name.Text == "").Text = file;
+                    open.Controls.OfType<Button>().First(button => button.Text == "Open").PerformClick();
+                }, () => Harness.Call(window, "OnrestoreClicked", null, EventArgs.Empty));
                 Assert.Equal(4, Harness.Tabs(window).TabCount);
             }
             Assert.Equal("3", Harness.Read(4, "", "AxesMask"));
