@@ -16,9 +16,9 @@ namespace RenleLio
     {
         /// <summary>
         /// Writes the registry settings of the selected device types as XML records to
-        /// BackupFileName. It returns true once the file is written and its access rule is set. A
-        /// zero in nSelectedTypesArray stands for the VelbetorCmm entries. Only the first
-        /// m_nTypesArraySize items of nSelectedTypesArray are read.
+        /// BackupFileName. It returns true once the file is written and, where files have access
+        /// rules, its rule is set. A zero in nSelectedTypesArray stands for the VelbetorCmm
+        /// entries. Only the first m_nTypesArraySize items of nSelectedTypesArray are read.
         /// </summary>
         public bool CreateBackupFile(int m_nTypesArraySize, int [] m_nTypesArray, int[] nSelectedTypesArray, string BackupFileName)
         {

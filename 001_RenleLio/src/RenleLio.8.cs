@@ -235,7 +235,7 @@ namespace RenleLio
                     }
                     for (int nAxisTab = 0; nAxisTab < nCopies; nAxisTab++)
                     {
-                        string Title = GetPrompt(Tab["Title"].InnerText, Tab["Title"].InnerText);
+                        string Title = Tab["Title"].InnerText;
                         AddTab(nTab, bPerAxis ? Title + " " + m_VelbetorAxisStrings[FindAxisIndex(nAxisTab)] : Title);
                         foreach (XmlNode Entry in Tab.SelectNodes("Entry"))
                         {
@@ -291,7 +291,7 @@ namespace RenleLio
                 if (Field.Name == "Option")
                 {
                     Data.Add(Field["Data"].InnerText);
-                    Prompts.Add(GetPrompt(Field["Prompt"].InnerText, Field["Prompt"].InnerText));
+                    Prompts.Add(Field["Prompt"].InnerText);
                     continue;
                 }
                 FieldInfo Info = typeof(RegEntryData).GetField(Field.Name);
@@ -307,7 +307,6 @@ namespace RenleLio
                 NewEntry.Prompts = Prompts.ToArray();
                 NewEntry.NumberOfOptions = Data.Count;
             }
-            NewEntry.KeyTitle = GetPrompt(NewEntry.KeyTitle, NewEntry.KeyTitle);
             NewEntry.TabIndex = nTab;
             NewEntry.AxisTabIndex = nAxisTab;
             if (nAxisTab != -1)
