@@ -441,7 +441,7 @@ namespace RenleLio
                 pLoadEntry.RegKey = @"Rack_" + m_RackName + @"_Port_" + i.ToString();
                 pLoadEntry.ValueInReg = "";
 
-                dwSize = 1024;
+                dwSize = (uint)((pLoadEntry.ValueInReg.Length + 1) * 2);
                 dwVelbetorId = (uint)pLoadEntry.VelbetorId;
                 dwType = (uint)pLoadEntry.RegDataType;
 

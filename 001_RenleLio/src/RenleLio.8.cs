@@ -390,11 +390,15 @@ namespace RenleLio
         }
 
         /// <summary>
-        /// Reads the entries again after a restore rebuilt them, so that the restored values are
-        /// shown and become the values that closing rolls back to.
+        /// Rebuilds the tabs and their rows from the reloaded axis names and mask, and reads the
+        /// values again, so that they are shown and become the values that closing rolls back to.
         /// </summary>
         private void RegeneratePerAxisEntries()
         {
+            // The first tab, which is kept, is selected first, so that no removed tab holds the
+            // focus (under Mono, removing the selected tab that holds it throws).
+            tabControls.SelectedIndex = 0;
+            RegenerateAxisTabs();
             GetInitialValues();
         }
 
@@ -543,12 +547,17 @@ namespace RenleLio
                         EditInterfaceControl(RegData[j]);
                         return;
                     case (int)ENUMREGTYPES.Button:
-                        // Defines the axis of this per-axis tab; the form writes its own values.
+                        // Defines the axis of this per-axis tab; the form writes its own values,
+                        // and the tabs are rebuilt with the new names, as after a restore.
+                        int nTab = tabControls.SelectedIndex;
                         using (CreateAxisForm AxisForm = new CreateAxisForm(RegData[j], this, RegData[j].AxisTabIndex))
                         {
                             AxisForm.ShowDialog(this);
                         }
                         ReloadAxisStrings();
+                        RegeneratePerAxisEntries();
+                        tabControls.SelectedIndex = nTab;
+                        RefreshPropertySelect();
                         return;
                 }
                 if (EditForm != null)
@@ -569,7 +578,6 @@ namespace RenleLio
                 {
                     // A new axis mask changes the per-axis tabs.
                     m_nNumAxis = CountAxes(RegData[j]);
-                    RegenerateAxisTabs();
                     RegeneratePerAxisEntries();
                     RefreshPropertySelect();
                 }

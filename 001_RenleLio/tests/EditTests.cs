@@ -114,7 +114,8 @@ namespace RenleLio.Tests
                 });
                 Assert.Equal("b", Harness.Read(4, "Axis1\\", "NAME"));
                 Assert.Equal("5", Harness.Read(4, "Axis1\\", "CHANNEL"));
-                Assert.Equal("B", window.m_VelbetorAxisStrings[1]);
+                Assert.Equal("Axis B", Harness.Tabs(window).TabPages[3].Text);
+                Assert.Equal(3, Harness.Tabs(window).SelectedIndex);
             }
         }
 

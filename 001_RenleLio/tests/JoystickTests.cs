@@ -4,8 +4,8 @@ using Xunit;
 namespace RenleLio.Tests
 {
     /// <summary>
-    /// Each joystick control opens from its row, saves its values under the row's location on OK,
-    /// and opens the button properties where it has them.
+    /// Each joystick control opens from its row showing its stored values, saves its values under
+    /// the row's location on OK, and opens the button properties where it has them.
     /// </summary>
     public class JoystickTests
     {
@@ -17,12 +17,15 @@ namespace RenleLio.Tests
         [InlineData("MS joystick (user)", "VelbetorCmm\\MSUser", "MSUserConfigurableUserControl", true)]
         public void ControlSavesItsValues(string title, string location, string control, bool hasProperties)
         {
-            using (RenleLio window = Harness.Open())
+            // The shorter value is read first, so the second read is handed its length.
+            using (RenleLio window = Harness.Open((4, location, "MaxThrottle", "40"), (4, location, "MinThrottle", "12.5")))
             {
                 Harness.Tabs(window).SelectedIndex = 1;
                 Harness.Edit<PropertiesControlForm>(window, title, host =>
                 {
                     Control joystick = Harness.Find<Control>(host, control);
+                    Assert.Equal("40.0", Harness.Find<TextBox>(joystick, "MaxThrottleTextBox").Text);
+                    Assert.Equal("12.5", Harness.Find<TextBox>(joystick, "MinThrottleTextBox").Text);
                     if (hasProperties)
                     {
                         Harness.WithDialog<PropertiesControlForm>(properties =>

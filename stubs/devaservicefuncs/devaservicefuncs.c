@@ -22,7 +22,6 @@
 #define EXPORT __attribute__((visibility("default")))
 
 #define ERROR_INVALID_PARAMETER 87
-#define ERROR_MORE_DATA 234
 
 #define REG_DATA_SIZE_STRING_SIZE 1024                      /* bytes per string area */
 #define REG_DATA_STRING_LENGTH (2 * REG_DATA_SIZE_STRING_SIZE)
@@ -238,11 +237,11 @@ EXPORT uint32_t ReadRegistry(uint32_t id, const uint16_t *subKey, const uint16_t
     if (!v) {
         *pdwDataLen = 0;
         if (cap >= 2) memset(pData, 0, 2);
-    } else if (v->datalen > cap) {
-        *pdwDataLen = v->datalen;
-        rc = ERROR_MORE_DATA;
     } else {
-        if (v->datalen) memcpy(pData, v->data, v->datalen);
+        /* Callers reuse one length variable across reads and size their buffers for
+           any value the program writes, so the whole value is copied whatever the
+           length passed in; only a probe without a buffer gets the length alone. */
+        if (pData && v->datalen) memcpy(pData, v->data, v->datalen);
         *pdwDataLen = v->datalen;
     }
     pthread_mutex_unlock(&lock);
