@@ -264,9 +264,11 @@ namespace RenleLio
 				// Int32.Parse throws a FormatException if the stored text is not an integer.
 				iRetval = Int32.Parse(m_RegData.ValueInReg, CultureInfo.InvariantCulture);
 				m_InitData[iValue] = iRetval;
+				MainButtonComboBox.SelectedIndex = 0;
 				}
-			// If none of 48, 30, 50 or 51 is non-zero, the main selection stays where SetPrompts
-			// left it (index 1). A later save then writes ButtonAction48 as 1.
+			// When ButtonAction48 is stored, the main selection starts at None and a non-zero
+			// entry among 48, 30, 50 or 51 sets it. When it is missing, the selection stays where
+			// SetPrompts left it (index 1).
 			if(iRetval != 0)
 				MainButtonComboBox.SelectedIndex = 1;
 
