@@ -504,6 +504,8 @@ namespace RenleLio
                     string sReport = m_VelbetorForm.GetPrompt("ID_CURRENT_VALUE", "Current Value") + " " +
                                      NameTextBox.Text + " " + m_VelbetorForm.GetPrompt("ID_INVALID_CHARACTER", "Contains Invalid Characters Valid  : ") + m_ValidInput;
                     CreateAxisErrorProvider.SetError(NameTextBox, sReport);
+                    NameTextBox.SelectAll();
+                    e.Cancel = true;
                     return;
                 }
                 else
