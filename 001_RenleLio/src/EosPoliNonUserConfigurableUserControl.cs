@@ -363,6 +363,8 @@ namespace RenleLio
             // Save the values
             m_dMaxThrottle = dMaxThrottle;
             m_dMinThrottle = dMinThrottle;
+            dMaxThrottle = 0;
+            dMinThrottle = 0;
             // Get the registry value for MaxThrottleDeadband
             strRegSubkeyPath = "MaxThrottleDeadband";
             if (ReadRegistry(dwVelbetorId, m_RegData.RegLocation, strRegSubkeyPath, pRegEntry, ref nRegEntryLength, dwDataType) == (uint)RegReturns.RegSuccess)
@@ -774,7 +776,7 @@ namespace RenleLio
                             m_bInvert[nChan] = bThrottleMotion;
                         }
                     }
-                    ThrottleInvertCheckBox.Checked = bThrottleMotion;
+                    ThrottleInvertCheckBox.Checked = m_bInvert[nChan];
                 }
             }
             Marshal.FreeHGlobal(pRegEntry);
@@ -1489,8 +1491,8 @@ namespace RenleLio
                         if (nLastChannel != -1 && ThrottleComboBox.SelectedIndex > 0)
                         {
                             // Throttle item n is machine axis n - 1, so this compares the row's
-                            // machine axis with the throttle's. Only rows after the pass's
-                            // reference row reach this comparison.
+                            // machine axis with the throttle's. The pass's reference row is
+                            // compared where it is taken, below.
                             if (m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)
                             {
                                 strError = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
@@ -1517,6 +1519,12 @@ namespace RenleLio
                     }
                     if (m_nChannelIndexes[i] != -1 && nLastChannel == -1 && i < m_nAxisCount)
                     {
+                        if (ThrottleComboBox.SelectedIndex > 0 && m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)
+                        {
+                            strError = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
+                            Velbetor031NonUCProvider.SetError(i == 0 ? Axis0ComboBox : i == 1 ? Axis1ComboBox : i == 2 ? Axis2ComboBox : Axis3ComboBox, strError);
+                            return false;
+                        }
                         nLastChannel = m_nChannelIndexes[i];
                         bLoop = true;
                         nCount++;
