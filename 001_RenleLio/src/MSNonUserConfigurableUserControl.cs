@@ -432,6 +432,8 @@ namespace RenleLio
             // the throttle deadbands below.
             m_dMaxThrottle = dMaxThrottle;
             m_dMinThrottle = dMinThrottle;
+            dMaxThrottle = 0;
+            dMinThrottle = 0;
 
             sTemp = "MaxThrottleDeadband";
             if (ReadRegistry(dwVelbetorId, m_RegData.RegLocation, sTemp, pData, ref dwDataSize, dwDataType) == 1)
@@ -884,7 +886,7 @@ namespace RenleLio
                             m_bInvert[i3] = bThrottleMotion;
                         }
                     }
-                    ThrottleInvertCheckBox.Checked = bThrottleMotion;
+                    ThrottleInvertCheckBox.Checked = m_bInvert[i3];
                 }
             }
             Marshal.FreeHGlobal(pData);
@@ -1571,8 +1573,8 @@ namespace RenleLio
         /// <summary>
         /// Checks the mapping of rows to machine axes before anything is written. Each pass takes
         /// the first assigned main row at or after index as the reference. Later rows in that pass
-        /// are checked against it: a row with the same machine axis, or a row on the axis chosen in
-        /// the throttle box, fails. The failing row's combo box gets the error icon and the method
+        /// with the same machine axis fail, and so does any row on the axis chosen in the throttle
+        /// box. The failing row's combo box gets the error icon and the method
         /// returns false. A pass that finds no reference ends the loop.
         /// </summary>
         private bool ValidateAxisChannels()
@@ -1580,9 +1582,9 @@ namespace RenleLio
             int nSelect = -1;
             bool err = true;
             int index = 0;
-            // Rows are addressed by their slot in m_nChannelIndexes, so this count covers the main
-            // rows plus the number of aux rows.
-            int axisCount = m_nAxisCount + m_nAuxAxes;
+            // Rows are addressed by their slot in m_nChannelIndexes, so this count runs up to the
+            // highest aux slot, or covers the main rows when there are no aux rows.
+            int axisCount = (m_nAuxAxes > 0) ? m_AuxAxisComboBoxes[m_nAuxAxes - 1].GetIndex() + 1 : m_nAxisCount;
             string sMsg;
 
             while (err == true)
@@ -1626,10 +1628,10 @@ namespace RenleLio
                         }
                         return false;
                     }
-                    else if ((nSelect != -1) && (ThrottleComboBox.SelectedIndex > 0) && (m_nChannelIndexes[i] == (ThrottleComboBox.SelectedIndex - 1)))
+                    else if ((ThrottleComboBox.SelectedIndex > 0) && (m_nChannelIndexes[i] == (ThrottleComboBox.SelectedIndex - 1)))
                     {
-                        // Reached when a row after the reference uses the machine axis picked as
-                        // the throttle. Saving both would make the row's invert and the throttle
+                        // Reached when a row, the reference included, uses the machine axis picked
+                        // as the throttle. Saving both would make the row's invert and the throttle
                         // invert write the same key.
                         sMsg = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
                         index = 0;
