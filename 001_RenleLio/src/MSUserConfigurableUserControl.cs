@@ -622,8 +622,8 @@ namespace RenleLio
 // 
         bool ValidateAxisChannels()
         {
-            // Checks that no two rows carry the same axis letter, and that no row after the pivot
-            // carries the letter chosen as throttle. Each pass takes the first mapped main row at
+            // Checks that no two rows carry the same axis letter, and that no row carries the
+            // letter chosen as throttle. Each pass takes the first mapped main row at
             // or after start_index as the pivot. It then compares every later row, main and
             // auxiliary, against that pivot and moves start_index on by one. The loop ends on the
             // first pass that finds no pivot. Pivots are only taken below m_nAxisCount, so there
@@ -643,7 +643,7 @@ namespace RenleLio
             {
                 found_duplicate = false;
                 nPreviousIndex = -1;
-                for (i = start_index; i < (m_nAxisCount + m_nAuxAxes); i++)
+                for (i = start_index; i < m_nChannelIndexes.Length; i++)
                 {
                     // The error mark goes on the later row i, not on the pivot row it repeats.
                     if ((nPreviousIndex != -1) && (m_nChannelIndexes[i] == nPreviousIndex))
@@ -679,12 +679,11 @@ namespace RenleLio
                         }
                         return false;
                     }
-                    else if ((nPreviousIndex != -1) && ((ThrottleComboBox.SelectedIndex > 0) &&
+                    else if (((ThrottleComboBox.SelectedIndex > 0) &&
                         (m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)))
                     {
-                        // Reached when row i holds the throttle letter (throttle combo index minus
-                        // one) while a pivot exists. The pivot row itself is never tested against
-                        // the throttle letter.
+                        // Reached when row i, the pivot included, holds the throttle letter
+                        // (throttle combo index minus one).
                         start_index = 0;
                         found_duplicate = true;
                         switch (i)
@@ -1188,11 +1187,11 @@ namespace RenleLio
             MinThrottleTextBox.Text = dMinDB.ToString(m_EditorForm.FloatFormatString(DataBlock, dMinDB), System.Globalization.CultureInfo.CurrentCulture);
             m_dMaxThrottle = dMaxDB;
             m_dMinThrottle = dMinDB;
+            dMaxDB = 0;
+            dMinDB = 0;
 
             // MaxDb
             Dummy = "MaxThrottleDeadband";
-            // If this value is missing or empty, dMaxDB still holds the MaxThrottle value read
-            // above, and the deadband box shows that. The same holds for dMinDB below.
             if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1)
             {
                 if (uiValueLen > 2)
