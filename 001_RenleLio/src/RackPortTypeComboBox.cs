@@ -94,8 +94,17 @@ namespace RenleLio
                 }
                 else
                 {
-                    // Falls back to the first item when the default type was not in the list.
+                    // Selects the stored type when the default type was not in the list; falls back
+                    // to the first item if the stored type is not in the list either.
                     this.SelectedIndex = 0;
+                    RacksForm.ConnectionType pType = m_Master.PortTypeFromString(LoadTypeConfig);
+                    for (int i = 0; i < 11; i++)
+                    {
+                        if (m_nIndexLookup[i] == (int)pType)
+                        {
+                            this.SelectedIndex = i;
+                        }
+                    }
                 }
             }
         }
