@@ -262,7 +262,7 @@ namespace RenleLio
         }
 
         /// <summary>
-        /// Finds the slot whose record name (field 0) equals the selected list text. The first
+        /// Finds the used slot whose record name (field 0) equals the selected list text. The first
         /// match wins, so two racks with the same name resolve to the lower slot. Returns -1 when
         /// the master value is empty or no name matches, as with the "None" row. The list text
         /// comes from ParseNameFromKey, so that method and field 0 must yield the same string.
@@ -279,6 +279,11 @@ namespace RenleLio
 
             for (int i = 0; i < 32; i++ )
             {
+                if ( !m_bUsed[i] )
+                {
+                    continue;
+                }
+
                 // ParseNameAndtools is called twice: first with a null array to get the field
                 // count, then to fill an array of that size.
                 nNameLen = m_VelbetorForm.ParseNameAndtools( m_RegEntries[i].ValueInReg, null, 0 );
