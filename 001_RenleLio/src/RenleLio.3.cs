@@ -242,8 +242,10 @@ namespace RenleLio
                                     else
                                         sDataValues[i] = "";				// Must set to something in case comm error.
                                 }
+                                bool bParsed = true;
                                 for (int i = 0; i < NumFields; i++)
-                                    nDataValues[i] = int.Parse(sDataValues[i], CultureInfo.InvariantCulture);
+                                    if (!int.TryParse(sDataValues[i], NumberStyles.Integer, CultureInfo.InvariantCulture, out nDataValues[i]))
+                                        bParsed = false;
                                 RegDataEntry.ValueInReg = "";
                                 // The read values are rebuilt in the same
                                 // "index:value:index:value" form that the option strings use, so
@@ -261,7 +263,7 @@ namespace RenleLio
                                         break;
                                     }
                                 }
-                                if (!bMatch)
+                                if (!bMatch || !bParsed)
                                     RegDataEntry.ValueInReg = "";
                             }
                             else
