@@ -270,6 +270,7 @@ namespace RenleLio
                 {
                     nDelimitedIndex = InputString.Length;
                     OutputStrings[nParsed++] = InputString.Substring(nStartIndex, nDelimitedIndex-nStartIndex);
+                    nDelimitedIndex = -1;
                 }
             }
 
