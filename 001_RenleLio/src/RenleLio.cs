@@ -574,7 +574,7 @@ namespace RenleLio
                                         type6Values[j] = csvvalues[j].ToString(CultureInfo.InvariantCulture);
                                         saveptr = Marshal.StringToHGlobalUni(type6Values[j]);
 
-                                        WriteRegistry(databaseid, RegData[i].RegLocation, regkeynumber, saveptr, speclength, typeofreg, dynamic);
+                                        WriteRegistry(databaseid, RegData[i].RegLocation, regkeynumber, saveptr, (UInt32)((type6Values[j].Length + 1) * 2), typeofreg, dynamic);
                                         Marshal.FreeHGlobal(saveptr);
 
                                     }
@@ -857,7 +857,7 @@ namespace RenleLio
 
                                         saveptr = Marshal.StringToHGlobalUni(type6Values[i]);
 
-                                        WriteRegistry(databaseid, RegData[j].RegLocation, regkeynumber, saveptr, speclength, typeofreg, dynamic);
+                                        WriteRegistry(databaseid, RegData[j].RegLocation, regkeynumber, saveptr, (UInt32)((type6Values[i].Length + 1) * 2), typeofreg, dynamic);
                                         Marshal.FreeHGlobal(saveptr);
 
                                     }
@@ -945,9 +945,15 @@ namespace RenleLio
                                     {
                                         case (int)KeyTypeRegister.DevaFixedpointDecimalRegister:
                                         {
-                                            // Unlike UpdateChangedEntries, an empty value is
-                                            // parsed here, so "" throws instead of being written
-                                            // as an empty string.
+                                            // As in UpdateChangedEntries, an empty value is
+                                            // written as an empty string instead of being parsed.
+                                            if(RegData[j].ValueInReg == "")
+                                            {
+                                                saveptr = Marshal.StringToHGlobalUni("");
+                                                WriteRegistry(databaseid, RegData[j].RegLocation, RegData[j].RegKey, saveptr, speclength, typeofreg, dynamic);
+                                                Marshal.FreeHGlobal(saveptr);
+                                                break;
+                                            }
                                             double fixedpointdecimalcalc = double.Parse(RegData[j].ValueInReg, CultureInfo.InvariantCulture);
                                             // convert the decimal value to its fixed point representation
                                             Int32 fixedpointdecimalmultiple = (int)(fixedpointdecimalcalc * (1 << RegData[j].NumQBits));
@@ -1082,9 +1088,9 @@ namespace RenleLio
                 }
             }else
             {
-                // With no current axis sheet, the selected tab's top item is used. The code does
-                // not check it for null, unlike the branch above.
-                nCurrentTopIndex = gTabPages[tabControls.SelectedIndex].lPropertyView.TopItem.Index;
+                // With no current axis sheet, the selected tab's top item is used, or the top
+                // entry when there is none, as in the branch above.
+                nCurrentTopIndex = gTabPages[tabControls.SelectedIndex].lPropertyView.TopItem != null ? gTabPages[tabControls.SelectedIndex].lPropertyView.TopItem.Index : 0;
             }
             
             RefreshPropertySelect();
