@@ -69,8 +69,7 @@ namespace NorbeNex
 
             txtBoxAssemble.Text = assembleString;
 
-            // NoRackSpace leaves the button as it was, so a disabled state from an earlier
-            // selection carries over.
+            // Store is enabled only when components have to be stored.
             switch (state)
             {
                 case AssembleState.StoreRequired:
@@ -81,6 +80,11 @@ namespace NorbeNex
                     btnStore.IsEnabled = false;
                     btnStore.Opacity = 0.4;
                     btnStore.ToolTip = "Components of tool are already stored";
+                    break;
+                case AssembleState.NoRackSpace:
+                    btnStore.IsEnabled = false;
+                    btnStore.Opacity = 0.4;
+                    btnStore.ToolTip = "No rack space available for tool";
                     break;
             }
         }
@@ -173,7 +177,7 @@ namespace NorbeNex
                         {
                             // The group stops growing at an already stored component; a group that
                             // does not fit then stays unmarked.
-                            if (j != 0 && presentComponents[j - 1])
+                            if (presentComponents[j])
                             {
                                 break;
                             }
