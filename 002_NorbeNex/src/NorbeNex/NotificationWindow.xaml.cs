@@ -69,6 +69,7 @@ namespace NorbeNex
 
                 if (this.Opacity < .2)
                 {
+                    _timer.Stop();
                     this.Close();
                 }
             }
