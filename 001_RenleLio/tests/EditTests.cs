@@ -108,7 +108,13 @@ namespace RenleLio.Tests
                 Harness.Tabs(window).SelectedIndex = 3;
                 Harness.Edit<CreateAxisForm>(window, "Axis definition", dialog =>
                 {
-                    Harness.Find<TextBox>(dialog, "NameTextBox").Text = "b";
+                    // A name that is not a letter keeps the focus in its box.
+                    TextBox name = Harness.Find<TextBox>(dialog, "NameTextBox");
+                    name.Focus();
+                    name.Text = "1";
+                    Harness.Find<Button>(dialog, "OkButton").Focus();
+                    Assert.True(name.Focused);
+                    name.Text = "b";
                     Harness.Find<TextBox>(dialog, "ChannelTextBox").Text = "5";
                     Harness.Find<Button>(dialog, "OkButton").PerformClick();
                 });

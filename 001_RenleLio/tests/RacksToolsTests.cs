@@ -32,5 +32,35 @@ namespace RenleLio.Tests
                 });
             }
         }
+
+        [Fact]
+        public void RackRenamedToARemovedNameIsTheOneRemoved()
+        {
+            using (RenleLio window = Harness.Open())
+            {
+                Harness.Tabs(window).SelectedIndex = 1;
+                Harness.Edit<PropertiesControlForm>(window, "Racks", host =>
+                {
+                    RacksForm racks = Harness.Find<RacksForm>(host, "RacksForm");
+                    ListBox list = Harness.Find<ListBox>(racks, "RacksListBox");
+                    foreach (string name in new[] { "Rack1", "Rack2" })
+                    {
+                        Harness.Find<Button>(racks, "AddButton").PerformClick();
+                        Harness.Find<TextBox>(racks, "NameTextBox").Text = name;
+                        Harness.Find<Button>(racks, "FormOkButton").PerformClick();
+                    }
+                    list.SelectedItem = "Rack1";
+                    Harness.Find<Button>(racks, "RemoveButton").PerformClick();
+                    list.SelectedItem = "Rack2";
+                    Harness.Find<Button>(racks, "EditButton").PerformClick();
+                    Harness.Find<TextBox>(racks, "NameTextBox").Text = "Rack1";
+                    Harness.Find<Button>(racks, "FormOkButton").PerformClick();
+                    list.SelectedItem = "Rack1";
+                    Harness.Find<Button>(racks, "RemoveButton").PerformClick();
+                    Assert.DoesNotContain("Rack1", list.Items.Cast<object>());
+                    host.Close();
+                });
+            }
+        }
     }
 }
