@@ -1142,7 +1142,6 @@ namespace RenleLio
             {
                 m_nChannelIndexes[i] = -1;
             }
-            string Dummy;
             Double dMaxDB = 100.0;
             Double dMinDB = 1.0;
             bool bThrottleMotion = false;
@@ -1151,8 +1150,8 @@ namespace RenleLio
 
             RegEntryData DataBlock = new RegEntryData();
             m_RegData.MaskString = "#999.0";
-            Dummy = "MaxThrottle";
-            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1)
+            ValueName = "MaxThrottle";
+            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1)
             {
                 if (uiValueLen > 2)
                 {
@@ -1164,8 +1163,8 @@ namespace RenleLio
                     dMaxDB = Double.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
-            Dummy = "MinThrottle";
-            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1)
+            ValueName = "MinThrottle";
+            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1)
             {
                 if (uiValueLen > 2)
                 {
@@ -1191,8 +1190,8 @@ namespace RenleLio
             dMinDB = 0;
 
             // MaxDb
-            Dummy = "MaxThrottleDeadband";
-            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1)
+            ValueName = "MaxThrottleDeadband";
+            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1)
             {
                 if (uiValueLen > 2)
                 {
@@ -1205,8 +1204,8 @@ namespace RenleLio
             }
 
             // Min 
-            Dummy = "MinThrottleDeadband";
-            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1)
+            ValueName = "MinThrottleDeadband";
+            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1)
             {
                 if (uiValueLen > 2)
                 {
@@ -1226,8 +1225,8 @@ namespace RenleLio
             DataBlock.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             DataBlock.KeyType = 5;
             ThrottleDBMinTextBox.Text = dMinDB.ToString(m_EditorForm.FloatFormatString(DataBlock, dMinDB), System.Globalization.CultureInfo.CurrentCulture);
-            Dummy = "ThrottleMotion";
-            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1)
+            ValueName = "ThrottleMotion";
+            if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1)
             {
                 if (uiValueLen > 2)
                 {
@@ -1586,9 +1585,9 @@ namespace RenleLio
                     // 1. When several letters were stored as throttle, only the lowest one stays
                     // throttle, and the later passes of this loop no longer see the others.
                     ThrottleComboBox.SelectedIndex = l + 1;
-                    Dummy = AxisRegValueStrings[l];
-                    Dummy += "Invert";
-                    if ((ReadRegistry(uVelbetorId, m_RegData.RegLocation, Dummy, DataPos, ref uiValueLen, uType) == 1) && (uiValueLen > 2))
+                    ValueName = AxisRegValueStrings[l];
+                    ValueName += "Invert";
+                    if ((ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1) && (uiValueLen > 2))
                     {
                         m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
                         invert = (Marshal.PtrToStringUni(DataPos) == "True");

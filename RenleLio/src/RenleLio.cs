@@ -354,21 +354,21 @@ namespace RenleLio
                 UInt32 typeofreg = (UInt32)RegData.RegDataType;
                 UInt32 dynamic = (UInt32)RegData.Dynamic;
                 IntPtr saveptr;
-                string dummystr = null;
+                string prevRegLoc = null;
                 // Per-axis entries are written under an "Axis<n>\" prefix, where n comes from
                 // FindAxisIndex for the tab. For example, axis 2 and location "Gain" give
                 // "Axis2\Gain". The bare location is put back after the write.
                 if(RegData.AxisTabIndex != -1)
                 {
-                    dummystr = RegData.RegLocation;
-                    RegData.RegLocation = "Axis" + FindAxisIndex(RegData.AxisTabIndex).ToString(CultureInfo.InvariantCulture) + "\\" + dummystr;
+                    prevRegLoc = RegData.RegLocation;
+                    RegData.RegLocation = "Axis" + FindAxisIndex(RegData.AxisTabIndex).ToString(CultureInfo.InvariantCulture) + "\\" + prevRegLoc;
                 }
 
                 switch(RegData.KeyType)
                 {
                     case (int)KeyTypeRegister.DevaValueRegister: //we're doing a regular value, no array since all are unique.
                     {
-                        string dummystring = RegData.ValueInReg;
+                        string shownvalue = RegData.ValueInReg;
 
                         // When a multiplier is set, the shown value is divided by it before
                         // writing. For example, 500 with multiplier 1000 is written as "0.5", with
@@ -414,7 +414,7 @@ namespace RenleLio
 
                         // The shown, unscaled value is put back, so the entry keeps displaying
                         // what the user entered.
-                        RegData.ValueInReg = dummystring;
+                        RegData.ValueInReg = shownvalue;
 				        
                         break;
                     }
@@ -490,7 +490,7 @@ namespace RenleLio
                 {
                     // The location is restored so the stored RegLocation stays relative to the
                     // axis, which keeps the prefix from being added twice on the next write.
-                    RegData.RegLocation = dummystr;
+                    RegData.RegLocation = prevRegLoc;
                 }
 
                 // Clearing Changed means a later UpdateChangedEntries pass does not write this
@@ -541,13 +541,13 @@ namespace RenleLio
                     UInt32 typeofreg = (UInt32)RegData[i].RegDataType;
                     UInt32 dynamic = (UInt32)RegData[i].Dynamic;
                     IntPtr saveptr;
-                    string dummystr = null;
+                    string prevRegLoc = null;
                     // The axis prefix is added just for the write and removed again at the end of
                     // the entry; see RestoreEntry.
                     if(RegData[i].AxisTabIndex != -1)
                     {
-                        dummystr = RegData[i].RegLocation;
-                        RegData[i].RegLocation = "Axis" + FindAxisIndex(RegData[i].AxisTabIndex).ToString(CultureInfo.InvariantCulture) + "\\" + dummystr;
+                        prevRegLoc = RegData[i].RegLocation;
+                        RegData[i].RegLocation = "Axis" + FindAxisIndex(RegData[i].AxisTabIndex).ToString(CultureInfo.InvariantCulture) + "\\" + prevRegLoc;
                     }
 
                     switch(RegData[i].KeyType)
@@ -586,7 +586,7 @@ namespace RenleLio
                         }
                         case ((int)KeyTypeRegister.DevaValueRegister): //we're doing a regular value, no array since all are unique.
                         {
-                            string dummystring = RegData[i].ValueInReg;
+                            string shownvalue = RegData[i].ValueInReg;
 
                             if(RegData[i].Multiplier != null && RegData[i].Multiplier != "")
                             {
@@ -625,7 +625,7 @@ namespace RenleLio
 
                             Marshal.FreeHGlobal(saveptr);
 
-                            RegData[i].ValueInReg = dummystring;
+                            RegData[i].ValueInReg = shownvalue;
 				        
                             break;
                         }
@@ -748,7 +748,7 @@ namespace RenleLio
                     }
                     if(RegData[i].AxisTabIndex != -1)
                     {
-                        RegData[i].RegLocation = dummystr;
+                        RegData[i].RegLocation = prevRegLoc;
                     }
                     RegData[i].Changed = false;
                 }
@@ -825,13 +825,13 @@ namespace RenleLio
                 UInt32 typeofreg = (UInt32)RegData[j].RegDataType;
                 UInt32 dynamic = (UInt32)RegData[j].Dynamic;
                 IntPtr saveptr;
-                string dummystr = null;
+                string prevRegLoc = null;
                 // The prefix is added before the delete branch as well, so an emptied per-axis
                 // value is written under its axis path.
                 if(RegData[j].AxisTabIndex != -1)
                 {
-                    dummystr = RegData[j].RegLocation;
-                    RegData[j].RegLocation = "Axis" + FindAxisIndex(RegData[j].AxisTabIndex).ToString(CultureInfo.InvariantCulture) + "\\" + dummystr;
+                    prevRegLoc = RegData[j].RegLocation;
+                    RegData[j].RegLocation = "Axis" + FindAxisIndex(RegData[j].AxisTabIndex).ToString(CultureInfo.InvariantCulture) + "\\" + prevRegLoc;
                 }
 
                 // An entry marked for deletion is written as an empty string instead of its value.
@@ -867,7 +867,7 @@ namespace RenleLio
                         }
                         case ((int)KeyTypeRegister.DevaValueRegister): //we're doing a regular value, no array since all are unique.
                         {
-                            string dummystring = RegData[j].ValueInReg;
+                            string shownvalue = RegData[j].ValueInReg;
 
                             if(RegData[j].Multiplier != null && RegData[j].Multiplier != "")
                             {
@@ -907,7 +907,7 @@ namespace RenleLio
 
                             Marshal.FreeHGlobal(saveptr);
 
-                            RegData[j].ValueInReg = dummystring;
+                            RegData[j].ValueInReg = shownvalue;
 				        
                             break;
                         }
@@ -1004,7 +1004,7 @@ namespace RenleLio
 				
                 if(RegData[j].AxisTabIndex != -1)
                 {
-                    RegData[j].RegLocation = dummystr;
+                    RegData[j].RegLocation = prevRegLoc;
                 }
             }
             return(true);
@@ -1019,7 +1019,7 @@ namespace RenleLio
             UInt32 typeofreg = (UInt32)Data.RegDataType;
             UInt32 databaseid = (UInt32)Data.DevaId;
             IntPtr saveptr;
-            string dummystr = null;
+            string prevRegLoc = null;
             // 2 bytes is one UTF-16 null character, that is, an empty string.
             UInt32 speclength = 2; // an empty, null terminated string
             UInt32 dynamic = (UInt32)Data.Dynamic;
@@ -1030,7 +1030,7 @@ namespace RenleLio
 
             if(Data.AxisTabIndex != -1)
             {
-               Data.RegLocation = dummystr;
+               Data.RegLocation = prevRegLoc;
             }
         }
 
