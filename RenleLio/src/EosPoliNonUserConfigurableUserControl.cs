@@ -289,7 +289,7 @@ namespace RenleLio
             // Every machine axis starts as type 1. Only a stored type of 2 changes it below.
             for (i = 0; i < NUM_JISTICK_AXIS + 2; i++) // Axes: X, Y, Z, R, U, V
             {
-                m_nChannelTypes[i] = 1;
+                m_nChannelTypes[i] = (int)Axis.VELBETOR_CMM_CHANNEL_X;
             }
             for (i = 0; i < 16; i++) // Channels: xChannel, yChannel, zChannel, rChannel, uChannel, vChannel, sChannel, pyChanne, pxChannel, h1Channel, h2Channel, p1Channel, p2Channel, p3Channel, p4Channel, tChannel
             {
@@ -665,8 +665,8 @@ namespace RenleLio
                 {
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (nType == 2)
-                        m_nChannelTypes[0] = 2;
+                    if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
+                        m_nChannelTypes[0] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
             }
             //Get the registry value for Y axis
@@ -678,8 +678,8 @@ namespace RenleLio
                 {
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (nType == 2)
-                        m_nChannelTypes[1] = 2;
+                    if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
+                        m_nChannelTypes[1] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
             }
             //Get the registry value for Z axis
@@ -691,8 +691,8 @@ namespace RenleLio
                 {
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (nType == 2)
-                        m_nChannelTypes[2] = 2;
+                    if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
+                        m_nChannelTypes[2] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
             }
             //Get the registry value for R axis
@@ -704,8 +704,8 @@ namespace RenleLio
                 {
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (nType == 2)
-                        m_nChannelTypes[3] = 2;
+                    if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
+                        m_nChannelTypes[3] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
             }
             //Get the registry value for U axis
@@ -717,8 +717,8 @@ namespace RenleLio
                 {
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (nType == 2)
-                        m_nChannelTypes[4] = 2;
+                    if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
+                        m_nChannelTypes[4] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
             }
             //Get the registry value for V axis
@@ -730,8 +730,8 @@ namespace RenleLio
                 {
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(pRegEntry);
                     nType = int.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (nType == 2)
-                        m_nChannelTypes[5] = 2;
+                    if (nType == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
+                        m_nChannelTypes[5] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
             }
             // The snapshot is taken before the throttle combo is filled. Setting
@@ -755,7 +755,7 @@ namespace RenleLio
             for (nChan = 0; nChan < NUM_JISTICK_AXIS + 2; nChan++)
             {
                 m_bInvert[nChan] = false;
-                if (m_nChannelTypes[nChan] == 2)
+                if (m_nChannelTypes[nChan] == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                 {
                     string[] strInvert = { "X", "Y", "Z", "R", "U", "V" };
                     // This fires OnThrottleChanged, which sets every other type-2 entry to 0.
@@ -1279,7 +1279,7 @@ namespace RenleLio
             // axis.
             for (axis = 0; axis < NUM_JISTICK_AXIS + 2; axis++)
             {
-                if (m_nChannelTypes[axis] == 2)
+                if (m_nChannelTypes[axis] == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                 {
                     strRegSubkeyPath = strAxis[axis];
                     strRegSubkeyPath += "Invert";
@@ -1538,10 +1538,10 @@ namespace RenleLio
             // so this must run before it.
             for (i = 0; i < NUM_JISTICK_AXIS + 2; i++) // Axes: X, Y, Z, R, U, V
             {
-                m_nChannelTypes[i] = 1;
+                m_nChannelTypes[i] = (int)Axis.VELBETOR_CMM_CHANNEL_X;
             }
             if (ThrottleComboBox.SelectedIndex > 0)
-                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = 2;
+                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
             return true;
         }
 
@@ -1849,12 +1849,12 @@ namespace RenleLio
                 // ValidateAxisChannels later turns every non-throttle type back to 1.
                 for (i = 0; i < NUM_JISTICK_AXIS + 2; i++) // Axes: X, Y, Z, R, U, V
                 {
-                    if (m_nChannelTypes[i] == 2)
+                    if (m_nChannelTypes[i] == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
                         m_nChannelTypes[i] = 0;
                     }
                 }
-                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = 2;
+                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 strRegSubkeyPath = strAxis[ThrottleComboBox.SelectedIndex - 1];
                 strRegSubkeyPath += "Invert";
 

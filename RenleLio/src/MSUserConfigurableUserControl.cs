@@ -397,7 +397,7 @@ namespace RenleLio
             // on m_nChannelTypes as set by ValidateAxisChannels.
             for (int Index = 0; Index < 6; Index++)
             {
-                if (m_nChannelTypes[Index] == 2)
+                if (m_nChannelTypes[Index] == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                 {
                     ValueName = AxisRegValueStrings[Index];
                     ValueName += "Invert";
@@ -730,11 +730,11 @@ namespace RenleLio
             // to run before saving.
             for (l = 0; l < 6; l++)
             {
-                m_nChannelTypes[l] = 1;
+                m_nChannelTypes[l] = (int)Axis.VELBETOR_CMM_CHANNEL_X;
             }
             if (ThrottleComboBox.SelectedIndex > 0)
             {
-                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = 2;
+                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
             }
             return true;
         }
@@ -779,7 +779,7 @@ namespace RenleLio
             entry.NumDecimals = 1;
             entry.MinValue = 0.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            entry.KeyType = 5;
+            entry.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             if (!m_EditorForm.NumericValidate(ThrottleDBMinTextBox, entry, Velbetor031NonUCProvider))
             {
                 ThrottleDBMinTextBox.SelectAll();
@@ -817,7 +817,7 @@ namespace RenleLio
             entry.NumDecimals = 1;
             entry.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            entry.KeyType = 5;
+            entry.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             for (i = 0; i < m_nAuxAxes; i++)
             {
                 if (m_AuxAxisDbMaxTextBox[i].Enabled)
@@ -839,7 +839,7 @@ namespace RenleLio
             entry.NumDecimals = 1;
             entry.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            entry.KeyType = 5;
+            entry.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             for (i = 0; i < m_nAuxAxes; i++)
             {
                 if (m_AuxAxisDbMinTextBox[i].Enabled)
@@ -864,7 +864,7 @@ namespace RenleLio
             entry.NumDecimals = 1;
             entry.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            entry.KeyType = 5;
+            entry.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             switch (nAxis)
             {
                 case 0:
@@ -921,7 +921,7 @@ namespace RenleLio
             entry.NumDecimals = 1;
             entry.MinValue = (-100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            entry.KeyType = 5;
+            entry.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             switch (nAxis)
             {
                 case 0:
@@ -1069,12 +1069,12 @@ namespace RenleLio
 
                 for (i = 0; i < 6; i++)
                 {
-                    if (m_nChannelTypes[i] == 2)
+                    if (m_nChannelTypes[i] == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[i] = 1;
+                        m_nChannelTypes[i] = (int)Axis.VELBETOR_CMM_CHANNEL_X;
                     }
                 }
-                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = 2;
+                m_nChannelTypes[ThrottleComboBox.SelectedIndex - 1] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 ValueName = AxisRegValueStrings[ThrottleComboBox.SelectedIndex - 1];
                 ValueName += "Invert";
                 if ((ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1) && (uiValueLen > 2))
@@ -1136,7 +1136,7 @@ namespace RenleLio
 
             for (i = 0; i < 6; i++)
             {
-                m_nChannelTypes[i] = 1;
+                m_nChannelTypes[i] = (int)Axis.VELBETOR_CMM_CHANNEL_X;
             }
             for (i = 0; i < 16; i++)
             {
@@ -1177,12 +1177,12 @@ namespace RenleLio
             DataBlock.NumDecimals = 1;
             DataBlock.MinValue = 0.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             DataBlock.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            DataBlock.KeyType = 5;
+            DataBlock.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             MaxThrottleTextBox.Text = dMaxDB.ToString(m_EditorForm.FloatFormatString(DataBlock, dMaxDB), System.Globalization.CultureInfo.CurrentCulture);
             DataBlock.NumDecimals = 1;
             DataBlock.MinValue = 0.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             DataBlock.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            DataBlock.KeyType = 5;
+            DataBlock.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             MinThrottleTextBox.Text = dMinDB.ToString(m_EditorForm.FloatFormatString(DataBlock, dMinDB), System.Globalization.CultureInfo.CurrentCulture);
             m_dMaxThrottle = dMaxDB;
             m_dMinThrottle = dMinDB;
@@ -1218,12 +1218,12 @@ namespace RenleLio
             DataBlock.NumDecimals = 1;
             DataBlock.MinValue = 0.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             DataBlock.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            DataBlock.KeyType = 5;
+            DataBlock.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             ThrottleDBMaxTextBox.Text = dMaxDB.ToString(m_EditorForm.FloatFormatString(DataBlock, dMaxDB), System.Globalization.CultureInfo.CurrentCulture);
             DataBlock.NumDecimals = 1;
             DataBlock.MinValue = 0.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             DataBlock.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            DataBlock.KeyType = 5;
+            DataBlock.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             ThrottleDBMinTextBox.Text = dMinDB.ToString(m_EditorForm.FloatFormatString(DataBlock, dMinDB), System.Globalization.CultureInfo.CurrentCulture);
             ValueName = "ThrottleMotion";
             if (ReadRegistry(uVelbetorId, m_RegData.RegLocation, ValueName, DataPos, ref uiValueLen, uType) == 1)
@@ -1472,9 +1472,9 @@ namespace RenleLio
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
                     // Only a stored 2, meaning throttle, changes a letter's type. Any other number
                     // leaves 1.
-                    if (value == 2)
+                    if (value == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[0] = 2;
+                        m_nChannelTypes[0] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                     }
                 }
             }
@@ -1488,9 +1488,9 @@ namespace RenleLio
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (value == 2)
+                    if (value == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[1] = 2;
+                        m_nChannelTypes[1] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                     }
                 }
             }
@@ -1504,9 +1504,9 @@ namespace RenleLio
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (value == 2)
+                    if (value == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[2] = 2;
+                        m_nChannelTypes[2] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                     }
                 }
             }
@@ -1520,9 +1520,9 @@ namespace RenleLio
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (value == 2)
+                    if (value == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[3] = 2;
+                        m_nChannelTypes[3] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                     }
                 }
             }
@@ -1536,9 +1536,9 @@ namespace RenleLio
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (value == 2)
+                    if (value == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[4] = 2;
+                        m_nChannelTypes[4] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                     }
                 }
             }
@@ -1552,9 +1552,9 @@ namespace RenleLio
                     m_RegData.ValueInReg = Marshal.PtrToStringUni(DataPos);
 
                     value = Int32.Parse(m_RegData.ValueInReg, System.Globalization.CultureInfo.InvariantCulture);
-                    if (value == 2)
+                    if (value == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                     {
-                        m_nChannelTypes[5] = 2;
+                        m_nChannelTypes[5] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                     }
                 }
             }
@@ -1579,7 +1579,7 @@ namespace RenleLio
             for (l = 0; l < 6; l++)
             {
                 m_bInvert[l] = false;
-                if (m_nChannelTypes[l] == 2)
+                if (m_nChannelTypes[l] == (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE)
                 {
                     // This raises OnThrottleChanged, which turns every other type-2 letter back to
                     // 1. When several letters were stored as throttle, only the lowest one stays
@@ -1646,7 +1646,7 @@ namespace RenleLio
                 DataBlock.NumDecimals = 1;
                 DataBlock.MinValue = (-100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 DataBlock.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                DataBlock.KeyType = 5;
+                DataBlock.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
 
                 m_RegData.MaskString = "#999.0";
                 uVelbetorId = (uint)m_RegData.VelbetorId;

@@ -165,11 +165,11 @@ namespace RenleLio
             {
                 if (i == 2)
                 {
-                    m_nChannelTypes[i] = 2;
+                    m_nChannelTypes[i] = (int)Axis.VELBETOR_CMM_CHANNEL_THROTTLE;
                 }
                 else
                 {
-                    m_nChannelTypes[i] = 1;
+                    m_nChannelTypes[i] = (int)Axis.VELBETOR_CMM_CHANNEL_X;
                 }
                 m_nInitChannelTypes[i] = m_nChannelTypes[i];
             }
@@ -233,12 +233,12 @@ namespace RenleLio
             InputData.NumDecimals = 1;
             InputData.MinValue = (0.00).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             MaxThrottleTextBox.Text = dMaxThrottle.ToString(m_EditorForm.FloatFormatString(InputData, dMaxThrottle), System.Globalization.CultureInfo.CurrentCulture);
             InputData.NumDecimals = 1;
             InputData.MinValue = (0.00).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             MinThrottleTextBox.Text = dMinThrottle.ToString(m_EditorForm.FloatFormatString(InputData, dMinThrottle), System.Globalization.CultureInfo.CurrentCulture);
             strEntry = "ThrottleMotion";
             if (ReadRegistry(nVelbetorId, m_RegData.RegLocation, strEntry, pData, ref nLen, nDataType) == 1 &&
@@ -261,7 +261,7 @@ namespace RenleLio
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             InputData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             MaxSpeedTextBox.Text = dMaxSpeed.ToString(m_EditorForm.FloatFormatString(InputData, dMaxSpeed), System.Globalization.CultureInfo.CurrentCulture);
 
             strEntry = "DisconnectTime";
@@ -274,7 +274,7 @@ namespace RenleLio
             InputData.NumDecimals = 1;
             InputData.MinValue = (0.00).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (20.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             FreezeTimeTextBox.Text = dFreezeTime.ToString(m_EditorForm.FloatFormatString(InputData, dFreezeTime), System.Globalization.CultureInfo.CurrentCulture);
 
             strEntry = "SpeedSearch";
@@ -287,7 +287,7 @@ namespace RenleLio
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             InputData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             SpeedSearchTextBox.Text = dSpeedSearch.ToString(m_EditorForm.FloatFormatString(InputData, dSpeedSearch), System.Globalization.CultureInfo.CurrentCulture);
 
             strEntry = "SpeedMaxValidPoint";
@@ -300,7 +300,7 @@ namespace RenleLio
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             InputData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             MaxValidPointSpeedTextBox.Text = dMaxValidPointSpeed.ToString(m_EditorForm.FloatFormatString(InputData, dMaxValidPointSpeed), System.Globalization.CultureInfo.CurrentCulture);
 
             // Copies of the values as loaded, before any editing in the dialog.
@@ -468,7 +468,7 @@ namespace RenleLio
                 InputData.NumDecimals = 1;
                 InputData.MinValue = (-100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 InputData.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-                InputData.KeyType = 5;
+                InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
 
                 m_RegData.MaskString = "#999.0";
 
@@ -1114,7 +1114,7 @@ namespace RenleLio
             InputData.NumDecimals = 1;
             InputData.MinValue = (0.00).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             if (!m_EditorForm.NumericValidate(MinThrottleTextBox, InputData, Velbetor031NonUCProvider))
             {
                 MinThrottleTextBox.SelectAll();
@@ -1138,7 +1138,7 @@ namespace RenleLio
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             InputData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             if (!m_EditorForm.NumericValidate(MaxSpeedTextBox, InputData, Velbetor031NonUCProvider))
             {
                 MaxSpeedTextBox.SelectAll();
@@ -1149,7 +1149,7 @@ namespace RenleLio
             InputData.NumDecimals = 1;
             InputData.MinValue = (0.00).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (20.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             if (!m_EditorForm.NumericValidate(FreezeTimeTextBox, InputData, Velbetor031NonUCProvider))
             {
                 FreezeTimeTextBox.SelectAll();
@@ -1160,7 +1160,7 @@ namespace RenleLio
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             InputData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             if (!m_EditorForm.NumericValidate(SpeedSearchTextBox, InputData, Velbetor031NonUCProvider))
             {
                 SpeedSearchTextBox.SelectAll();
@@ -1171,7 +1171,7 @@ namespace RenleLio
             InputData.NumDecimals = m_EditorForm.GetSpeedDecimals();
             InputData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             if (!m_EditorForm.NumericValidate(MaxValidPointSpeedTextBox, InputData, Velbetor031NonUCProvider))
             {
                 MaxValidPointSpeedTextBox.SelectAll();
@@ -1184,7 +1184,7 @@ namespace RenleLio
             InputData.NumDecimals = 1;
             InputData.MinValue = (-100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             switch (nAxis)
             {
                 case 0:
@@ -1238,7 +1238,7 @@ namespace RenleLio
             InputData.NumDecimals = 1;
             InputData.MinValue = (-100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             InputData.MaxValue = (100.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            InputData.KeyType = 5;
+            InputData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
             switch (nAxis)
             {
                 case 0:
