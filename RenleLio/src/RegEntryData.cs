@@ -136,7 +136,3 @@ namespace VelbetorRegEntryData
         Static = 0
     }
 }
-
-namespace EditProdParams
-{
-}

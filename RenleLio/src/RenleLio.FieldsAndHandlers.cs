@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Win32;
 using VelbetorRegEntryData;
-using EditProdParams;
 
 namespace RenleLio
 {
