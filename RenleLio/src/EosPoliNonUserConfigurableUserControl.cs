@@ -105,7 +105,7 @@ namespace RenleLio
         private TextBox ThrottleDBMaxTextBox;
         private TextBox ThrottleDBMinTextBox;
         private CheckBox ThrottleUseForCNCCheckBox;
-        private ErrorProvider Velbetor031NonUCProvider;
+        private ErrorProvider EosPoliNonUCProvider;
         private Label ThrottleInvertLabel;
         private Label DBMaxLabel;
         private Label DBMinLabel;
@@ -1473,16 +1473,16 @@ namespace RenleLio
                             switch (i)
                             {
                                 case 0:
-                                    Velbetor031NonUCProvider.SetError(Axis0ComboBox, strError);
+                                    EosPoliNonUCProvider.SetError(Axis0ComboBox, strError);
                                     break;
                                 case 1:
-                                    Velbetor031NonUCProvider.SetError(Axis1ComboBox, strError);
+                                    EosPoliNonUCProvider.SetError(Axis1ComboBox, strError);
                                     break;
                                 case 2:
-                                    Velbetor031NonUCProvider.SetError(Axis2ComboBox, strError);
+                                    EosPoliNonUCProvider.SetError(Axis2ComboBox, strError);
                                     break;
                                 case 3:
-                                    Velbetor031NonUCProvider.SetError(Axis3ComboBox, strError);
+                                    EosPoliNonUCProvider.SetError(Axis3ComboBox, strError);
                                     break;
                             }
                             return false;
@@ -1501,16 +1501,16 @@ namespace RenleLio
                                 switch (i)
                                 {
                                     case 0:
-                                            Velbetor031NonUCProvider.SetError(Axis0ComboBox, strError);
+                                            EosPoliNonUCProvider.SetError(Axis0ComboBox, strError);
                                             break;
                                         case 1:
-                                            Velbetor031NonUCProvider.SetError(Axis1ComboBox, strError);
+                                            EosPoliNonUCProvider.SetError(Axis1ComboBox, strError);
                                             break;
                                         case 2:
-                                            Velbetor031NonUCProvider.SetError(Axis2ComboBox, strError);
+                                            EosPoliNonUCProvider.SetError(Axis2ComboBox, strError);
                                             break;
                                         case 3:
-                                            Velbetor031NonUCProvider.SetError(Axis3ComboBox, strError);
+                                            EosPoliNonUCProvider.SetError(Axis3ComboBox, strError);
                                             break;
                                 }
                                 return false;
@@ -1522,7 +1522,7 @@ namespace RenleLio
                         if (ThrottleComboBox.SelectedIndex > 0 && m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)
                         {
                             strError = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
-                            Velbetor031NonUCProvider.SetError(i == 0 ? Axis0ComboBox : i == 1 ? Axis1ComboBox : i == 2 ? Axis2ComboBox : Axis3ComboBox, strError);
+                            EosPoliNonUCProvider.SetError(i == 0 ? Axis0ComboBox : i == 1 ? Axis1ComboBox : i == 2 ? Axis2ComboBox : Axis3ComboBox, strError);
                             return false;
                         }
                         nLastChannel = m_nChannelIndexes[i];
@@ -1575,13 +1575,13 @@ namespace RenleLio
             MaskData.MaxValue = ((double) 100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
 
-            if (m_EditorForm.NumericValidate(MinThrottleTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(MinThrottleTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 MinThrottleTextBox.SelectAll();
                 e.Cancel = true;
                 return;
             }
-            if (m_EditorForm.NumericValidate(MaxThrottleTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(MaxThrottleTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 MaxThrottleTextBox.SelectAll();
                 e.Cancel = true;
@@ -1602,7 +1602,7 @@ namespace RenleLio
             MaskData.MinValue = (m_EditorForm.GetLowerSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = (m_EditorForm.GetUpperSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
-            if (m_EditorForm.NumericValidate(MaxSpeedTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(MaxSpeedTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 MaxSpeedTextBox.SelectAll();
                 e.Cancel = true;
@@ -1614,7 +1614,7 @@ namespace RenleLio
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(20)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
-            if (m_EditorForm.NumericValidate(FreezeTimeTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(FreezeTimeTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 FreezeTimeTextBox.SelectAll();
                 e.Cancel = true;
@@ -1625,7 +1625,7 @@ namespace RenleLio
             MaskData.MinValue = (m_EditorForm.GetLowerSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = (m_EditorForm.GetUpperSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
-            if (m_EditorForm.NumericValidate(SpeedSearchTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(SpeedSearchTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 SpeedSearchTextBox.SelectAll();
                 e.Cancel = true;
@@ -1636,7 +1636,7 @@ namespace RenleLio
             MaskData.MinValue = (m_EditorForm.GetLowerSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = (m_EditorForm.GetUpperSpeedRange()).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
-            if (m_EditorForm.NumericValidate(MaxValidPointSpeedTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(MaxValidPointSpeedTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 MaxValidPointSpeedTextBox.SelectAll();
                 e.Cancel = true;
@@ -1647,7 +1647,7 @@ namespace RenleLio
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
-            if (m_EditorForm.NumericValidate(ThrottleDBMinTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(ThrottleDBMinTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 ThrottleDBMinTextBox.SelectAll();
                 e.Cancel = true;
@@ -1658,7 +1658,7 @@ namespace RenleLio
             MaskData.MinValue = ((double)(0)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.MaxValue = ((double)(100)).ToString(System.Globalization.CultureInfo.InvariantCulture);
             MaskData.KeyType = (int)VelbetorRegEntryData.RegValueTypes.RegDWORD;
-            if (m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, MaskData, Velbetor031NonUCProvider) == false)
+            if (m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, MaskData, EosPoliNonUCProvider) == false)
             {
                 ThrottleDBMaxTextBox.SelectAll();
                 e.Cancel = true;
@@ -1683,7 +1683,7 @@ namespace RenleLio
                     // Disabled boxes are not checked, so a row that is set to None or hidden by
                     // SetAxisCount never blocks focus.
                     if (Axis0DBPosTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis0DBPosTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis0DBPosTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis0DBPosTextBox.SelectAll();
                             return false;
@@ -1691,7 +1691,7 @@ namespace RenleLio
                     break;
                 case 1:
                     if (Axis1DBPosTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis1DBPosTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis1DBPosTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis1DBPosTextBox.SelectAll();
                             return false;
@@ -1699,7 +1699,7 @@ namespace RenleLio
                     break;
                 case 2:
                     if (Axis2DBPosTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis2DBPosTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis2DBPosTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis2DBPosTextBox.SelectAll();
                             return false;
@@ -1707,7 +1707,7 @@ namespace RenleLio
                     break;
                 case 3:
                     if (Axis3DBPosTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis3DBPosTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis3DBPosTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis3DBPosTextBox.SelectAll();
                             return false;
@@ -1732,7 +1732,7 @@ namespace RenleLio
             {
                 case 0:
                     if (Axis0DBNegTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis0DBNegTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis0DBNegTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis0DBNegTextBox.SelectAll();
                             return false;
@@ -1740,7 +1740,7 @@ namespace RenleLio
                     break;
                 case 1:
                     if (Axis1DBNegTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis1DBNegTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis1DBNegTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis1DBNegTextBox.SelectAll();
                             return false;
@@ -1748,7 +1748,7 @@ namespace RenleLio
                     break;
                 case 2:
                     if (Axis2DBNegTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis2DBNegTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis2DBNegTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis2DBNegTextBox.SelectAll();
                             return false;
@@ -1756,7 +1756,7 @@ namespace RenleLio
                     break;
                 case 3:
                     if (Axis3DBNegTextBox.Enabled == true)
-                        if (m_EditorForm.NumericValidate(Axis3DBNegTextBox, MaskData, Velbetor031NonUCProvider) == false)
+                        if (m_EditorForm.NumericValidate(Axis3DBNegTextBox, MaskData, EosPoliNonUCProvider) == false)
                         {
                             Axis3DBNegTextBox.SelectAll();
                             return false;
@@ -1781,8 +1781,8 @@ namespace RenleLio
             }
             // ErrorProvider.Clear removes the error marks from every control, not only from this
             // combo.
-            if (Velbetor031NonUCProvider.GetError(Axis0ComboBox) != null)
-                Velbetor031NonUCProvider.Clear();
+            if (EosPoliNonUCProvider.GetError(Axis0ComboBox) != null)
+                EosPoliNonUCProvider.Clear();
         }
 
         /// <summary>
@@ -1795,8 +1795,8 @@ namespace RenleLio
                 m_nChannelIndexes[1] = Axis1ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(1, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis1ComboBox) != null)
-                Velbetor031NonUCProvider.Clear();
+            if (EosPoliNonUCProvider.GetError(Axis1ComboBox) != null)
+                EosPoliNonUCProvider.Clear();
         }
 
         /// <summary>
@@ -1809,8 +1809,8 @@ namespace RenleLio
                 m_nChannelIndexes[2] = Axis2ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(2, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis2ComboBox) != null)
-                Velbetor031NonUCProvider.Clear();
+            if (EosPoliNonUCProvider.GetError(Axis2ComboBox) != null)
+                EosPoliNonUCProvider.Clear();
         }
 
         /// <summary>
@@ -1823,8 +1823,8 @@ namespace RenleLio
                 m_nChannelIndexes[3] = Axis3ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(3, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis3ComboBox) != null)
-                Velbetor031NonUCProvider.Clear();
+            if (EosPoliNonUCProvider.GetError(Axis3ComboBox) != null)
+                EosPoliNonUCProvider.Clear();
         }
 
         /// <summary>
@@ -1953,10 +1953,10 @@ namespace RenleLio
             this.xAxisLabel = new System.Windows.Forms.Label();
             this.OkButton = new System.Windows.Forms.Button();
             this.CancelButton = new System.Windows.Forms.Button();
-            this.Velbetor031NonUCProvider = new System.Windows.Forms.ErrorProvider(this.components);
+            this.EosPoliNonUCProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.GroupBox1.SuspendLayout();
             this.groupBox.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Velbetor031NonUCProvider)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.EosPoliNonUCProvider)).BeginInit();
             this.SuspendLayout();
             // 
             // MaxSpeedLabel
@@ -2445,9 +2445,9 @@ namespace RenleLio
             this.CancelButton.UseVisualStyleBackColor = true;
             this.CancelButton.Click += new System.EventHandler(this.OnCancel);
             // 
-            // Velbetor031NonUCProvider
+            // EosPoliNonUCProvider
             // 
-            this.Velbetor031NonUCProvider.ContainerControl = this;
+            this.EosPoliNonUCProvider.ContainerControl = this;
             // 
             // EosPoliNonUserConfigurableUserControl
             // 
@@ -2463,7 +2463,7 @@ namespace RenleLio
             this.GroupBox1.PerformLayout();
             this.groupBox.ResumeLayout(false);
             this.groupBox.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Velbetor031NonUCProvider)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.EosPoliNonUCProvider)).EndInit();
             this.ResumeLayout(false);
 
         }

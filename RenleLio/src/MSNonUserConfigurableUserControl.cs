@@ -1604,23 +1604,23 @@ namespace RenleLio
                         switch (i)
                         {
                             case 0:
-                                Velbetor031NonUCProvider.SetError(Axis0ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis0ComboBox, sMsg);
                                 break;
                             case 1:
-                                Velbetor031NonUCProvider.SetError(Axis1ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis1ComboBox, sMsg);
                                 break;
                             case 2:
-                                Velbetor031NonUCProvider.SetError(Axis2ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis2ComboBox, sMsg);
                                 break;
                             case 3:
-                                Velbetor031NonUCProvider.SetError(Axis3ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis3ComboBox, sMsg);
                                 break;
                             default:
                                 for (int j = 0; j < m_nAuxAxes; ++j)
                                 {
                                     if (m_AuxAxisComboBoxes[j].GetIndex() == i)
                                     {
-                                        Velbetor031NonUCProvider.SetError(m_AuxAxisComboBoxes[j], sMsg);
+                                        MSNonUCProvider.SetError(m_AuxAxisComboBoxes[j], sMsg);
                                         break;
                                     }
                                 }
@@ -1639,23 +1639,23 @@ namespace RenleLio
                         switch (i)
                         {
                             case 0:
-                                Velbetor031NonUCProvider.SetError(Axis0ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis0ComboBox, sMsg);
                                 break;
                             case 1:
-                                Velbetor031NonUCProvider.SetError(Axis1ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis1ComboBox, sMsg);
                                 break;
                             case 2:
-                                Velbetor031NonUCProvider.SetError(Axis2ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis2ComboBox, sMsg);
                                 break;
                             case 3:
-                                Velbetor031NonUCProvider.SetError(Axis3ComboBox, sMsg);
+                                MSNonUCProvider.SetError(Axis3ComboBox, sMsg);
                                 break;
                             default:
                                 for (int j = 0; j < m_nAuxAxes; ++j)
                                 {
                                     if (m_AuxAxisComboBoxes[j].GetIndex() == i)
                                     {
-                                        Velbetor031NonUCProvider.SetError(m_AuxAxisComboBoxes[j], sMsg);
+                                        MSNonUCProvider.SetError(m_AuxAxisComboBoxes[j], sMsg);
                                         break;
                                     }
                                 }
@@ -1727,7 +1727,7 @@ namespace RenleLio
 
             for (int i = 0; i < m_nAuxAxes; ++i)
             {
-                if ((m_AuxAxisDbMaxTextBox[i].Enabled) && (!m_EditorForm.NumericValidate(m_AuxAxisDbMaxTextBox[i], tempRegData, Velbetor031NonUCProvider)))
+                if ((m_AuxAxisDbMaxTextBox[i].Enabled) && (!m_EditorForm.NumericValidate(m_AuxAxisDbMaxTextBox[i], tempRegData, MSNonUCProvider)))
                 {
                     m_AuxAxisDbMaxTextBox[i].SelectAll();
                     return false;
@@ -1746,7 +1746,7 @@ namespace RenleLio
 
             for (int i = 0; i < m_nAuxAxes; ++i)
             {
-                if ((m_AuxAxisDbMinTextBox[i].Enabled) && (!m_EditorForm.NumericValidate(m_AuxAxisDbMinTextBox[i], tempRegData, Velbetor031NonUCProvider)))
+                if ((m_AuxAxisDbMinTextBox[i].Enabled) && (!m_EditorForm.NumericValidate(m_AuxAxisDbMinTextBox[i], tempRegData, MSNonUCProvider)))
                 {
                     m_AuxAxisDbMinTextBox[i].SelectAll();
                     return false;
@@ -1768,28 +1768,28 @@ namespace RenleLio
             switch (nAxis)
             {
                 case 0:
-                    if ((Axis0DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis0DBPosTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis0DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis0DBPosTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis0DBPosTextBox.SelectAll();
                         return false;
                     }
                     break;
                 case 1:
-                    if ((Axis1DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis1DBPosTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis1DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis1DBPosTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis1DBPosTextBox.SelectAll();
                         return false;
                     }
                     break;
                 case 2:
-                    if ((Axis2DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis2DBPosTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis2DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis2DBPosTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis2DBPosTextBox.SelectAll();
                         return false;
                     }
                     break;
                 case 3:
-                    if ((Axis3DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis3DBPosTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis3DBPosTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis3DBPosTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis3DBPosTextBox.SelectAll();
                         return false;
@@ -1811,13 +1811,13 @@ namespace RenleLio
             tempRegData.MinValue = ((double)0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = ((double)100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(MinThrottleTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(MinThrottleTextBox, tempRegData, MSNonUCProvider))
             {
                 MinThrottleTextBox.SelectAll();
                 e.Cancel = true;
                 return;
             }
-            if (!m_EditorForm.NumericValidate(MaxThrottleTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(MaxThrottleTextBox, tempRegData, MSNonUCProvider))
             {
                 MaxThrottleTextBox.SelectAll();
                 e.Cancel = true;
@@ -1837,7 +1837,7 @@ namespace RenleLio
             tempRegData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(MaxSpeedTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(MaxSpeedTextBox, tempRegData, MSNonUCProvider))
             {
                 MaxSpeedTextBox.SelectAll();
                 e.Cancel = true;
@@ -1847,7 +1847,7 @@ namespace RenleLio
             tempRegData.MinValue = ((double)0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = ((double)20).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(FreezeTimeTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(FreezeTimeTextBox, tempRegData, MSNonUCProvider))
             {
                 FreezeTimeTextBox.SelectAll();
                 e.Cancel = true;
@@ -1857,7 +1857,7 @@ namespace RenleLio
             tempRegData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(SpeedSearchTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(SpeedSearchTextBox, tempRegData, MSNonUCProvider))
             {
                 SpeedSearchTextBox.SelectAll();
                 e.Cancel = true;
@@ -1867,7 +1867,7 @@ namespace RenleLio
             tempRegData.MinValue = m_EditorForm.GetLowerSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = m_EditorForm.GetUpperSpeedRange().ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(MaxValidPointSpeedTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(MaxValidPointSpeedTextBox, tempRegData, MSNonUCProvider))
             {
                 MaxValidPointSpeedTextBox.SelectAll();
                 e.Cancel = true;
@@ -1877,7 +1877,7 @@ namespace RenleLio
             tempRegData.MinValue = ((double)0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = ((double)100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(ThrottleDBMinTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(ThrottleDBMinTextBox, tempRegData, MSNonUCProvider))
             {
                 ThrottleDBMinTextBox.SelectAll();
                 e.Cancel = true;
@@ -1887,7 +1887,7 @@ namespace RenleLio
             tempRegData.MinValue = ((double)0).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.MaxValue = ((double)100).ToString(System.Globalization.CultureInfo.InvariantCulture);
             tempRegData.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, tempRegData, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, tempRegData, MSNonUCProvider))
             {
                 ThrottleDBMaxTextBox.SelectAll();
                 e.Cancel = true;
@@ -1906,28 +1906,28 @@ namespace RenleLio
             switch (nAxis)
             {
                 case 0:
-                    if ((Axis0DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis0DBNegTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis0DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis0DBNegTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis0DBNegTextBox.SelectAll();
                         return false;
                     }
                     break;
                 case 1:
-                    if ((Axis1DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis1DBNegTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis1DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis1DBNegTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis1DBNegTextBox.SelectAll();
                         return false;
                     }
                     break;
                 case 2:
-                    if ((Axis2DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis2DBNegTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis2DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis2DBNegTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis2DBNegTextBox.SelectAll();
                         return false;
                     }
                     break;
                 case 3:
-                    if ((Axis3DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis3DBNegTextBox, tempRegData, Velbetor031NonUCProvider)))
+                    if ((Axis3DBNegTextBox.Enabled) && (!m_EditorForm.NumericValidate(Axis3DBNegTextBox, tempRegData, MSNonUCProvider)))
                     {
                         Axis3DBNegTextBox.SelectAll();
                         return false;
@@ -1949,10 +1949,10 @@ namespace RenleLio
                 m_nChannelIndexes[0] = Axis0ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(0, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis0ComboBox) != null)
+            if (MSNonUCProvider.GetError(Axis0ComboBox) != null)
             {
                 // Clear removes every error icon, not only this box's.
-                Velbetor031NonUCProvider.Clear();
+                MSNonUCProvider.Clear();
             }
         }
 
@@ -1963,9 +1963,9 @@ namespace RenleLio
                 m_nChannelIndexes[1] = Axis1ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(1, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis1ComboBox) != null)
+            if (MSNonUCProvider.GetError(Axis1ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSNonUCProvider.Clear();
             }
         }
 
@@ -1976,9 +1976,9 @@ namespace RenleLio
                 m_nChannelIndexes[2] = Axis2ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(2, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis2ComboBox) != null)
+            if (MSNonUCProvider.GetError(Axis2ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSNonUCProvider.Clear();
             }
         }
         private void OnIndex3Changed(object sender, System.EventArgs e)
@@ -1988,9 +1988,9 @@ namespace RenleLio
                 m_nChannelIndexes[3] = Axis3ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(3, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis3ComboBox) != null)
+            if (MSNonUCProvider.GetError(Axis3ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSNonUCProvider.Clear();
             }
         }
         /// <summary>
@@ -2005,9 +2005,9 @@ namespace RenleLio
                 m_nChannelIndexes[nIndex] = theComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(theComboBox.GetIndex(), false);
             }
-            if (Velbetor031NonUCProvider.GetError(theComboBox) != null)
+            if (MSNonUCProvider.GetError(theComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSNonUCProvider.Clear();
             }
         }
 
@@ -2195,11 +2195,11 @@ namespace RenleLio
             this.xAxisLabel = new System.Windows.Forms.Label();
             this.OkButton = new System.Windows.Forms.Button();
             this.CancelButton = new System.Windows.Forms.Button();
-            this.Velbetor031NonUCProvider = new System.Windows.Forms.ErrorProvider(this.components);
+            this.MSNonUCProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.PropertiesButton = new System.Windows.Forms.Button();
             this.GroupBox1.SuspendLayout();
             this.groupBox.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Velbetor031NonUCProvider)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.MSNonUCProvider)).BeginInit();
             this.SuspendLayout();
             // 
             // MaxSpeedLabel
@@ -2691,9 +2691,9 @@ namespace RenleLio
             this.CancelButton.UseVisualStyleBackColor = true;
             this.CancelButton.Click += new System.EventHandler(this.OnCancel);
             // 
-            // Velbetor031NonUCProvider
+            // MSNonUCProvider
             // 
-            this.Velbetor031NonUCProvider.ContainerControl = this;
+            this.MSNonUCProvider.ContainerControl = this;
             // 
             // PropertiesButton
             // 
@@ -2720,7 +2720,7 @@ namespace RenleLio
             this.GroupBox1.PerformLayout();
             this.groupBox.ResumeLayout(false);
             this.groupBox.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Velbetor031NonUCProvider)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.MSNonUCProvider)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -2767,7 +2767,7 @@ namespace RenleLio
         private TextBox Axis2DBNegTextBox;
         private TextBox Axis1DBNegTextBox;
         private CheckBox ThrottleUseForCNCCheckBox;
-        private ErrorProvider Velbetor031NonUCProvider;
+        private ErrorProvider MSNonUCProvider;
         private Label ThrottleInvertLabel;
         private Label DBMaxLabel;
         private Label DBMinLabel;

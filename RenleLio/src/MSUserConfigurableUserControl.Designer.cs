@@ -58,9 +58,9 @@ namespace RenleLio
             this.xAxisLabel = new System.Windows.Forms.Label();
             this.OkButton = new System.Windows.Forms.Button();
             this.CancelButton = new System.Windows.Forms.Button();
-            this.Velbetor031NonUCProvider = new System.Windows.Forms.ErrorProvider(this.components);
+            this.MSUserUCProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.groupBox.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Velbetor031NonUCProvider)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.MSUserUCProvider)).BeginInit();
             this.SuspendLayout();
             // 
             // groupBox
@@ -478,9 +478,9 @@ namespace RenleLio
             this.CancelButton.UseVisualStyleBackColor = true;
             this.CancelButton.Click += new System.EventHandler(this.OnCancel);
             // 
-            // Velbetor031NonUCProvider
+            // MSUserUCProvider
             // 
-            this.Velbetor031NonUCProvider.ContainerControl = this;
+            this.MSUserUCProvider.ContainerControl = this;
             // 
             // MSUserConfigurableUserControl
             // 
@@ -493,7 +493,7 @@ namespace RenleLio
             this.Size = new System.Drawing.Size(575, 278);
             this.groupBox.ResumeLayout(false);
             this.groupBox.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.Velbetor031NonUCProvider)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.MSUserUCProvider)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -518,7 +518,7 @@ namespace RenleLio
         private System.Windows.Forms.CheckBox Axis0InvertCheckBox;
         private System.Windows.Forms.CheckBox Axis3InvertCheckBox;
         private System.Windows.Forms.CheckBox ThrottleUseForCNCCheckBox;
-        private System.Windows.Forms.ErrorProvider Velbetor031NonUCProvider;
+        private System.Windows.Forms.ErrorProvider MSUserUCProvider;
         private System.Windows.Forms.Label ThrottleInvertLabel;
         private System.Windows.Forms.Label DBMaxLabel;
         private System.Windows.Forms.Label DBMinLabel;

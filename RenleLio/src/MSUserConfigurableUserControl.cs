@@ -653,16 +653,16 @@ namespace RenleLio
                         switch (i)
                         {
                             case 0:
-                                Velbetor031NonUCProvider.SetError(Axis0ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis0ComboBox, DuplicateEntryString);
                                 break;
                             case 1:
-                                Velbetor031NonUCProvider.SetError(Axis1ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis1ComboBox, DuplicateEntryString);
                                 break;
                             case 2:
-                                Velbetor031NonUCProvider.SetError(Axis2ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis2ComboBox, DuplicateEntryString);
                                 break;
                             case 3:
-                                Velbetor031NonUCProvider.SetError(Axis3ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis3ComboBox, DuplicateEntryString);
                                 break;
                             default:
                                 // Auxiliary boxes are stored in creation order, not by row, so the
@@ -671,7 +671,7 @@ namespace RenleLio
                                 {
                                     if (m_AuxAxisComboBoxes[k].GetIndex() == i)
                                     {
-                                        Velbetor031NonUCProvider.SetError(m_AuxAxisComboBoxes[k], DuplicateEntryString);
+                                        MSUserUCProvider.SetError(m_AuxAxisComboBoxes[k], DuplicateEntryString);
                                         break;
                                     }
                                 }
@@ -689,23 +689,23 @@ namespace RenleLio
                         switch (i)
                         {
                             case 0:
-                                Velbetor031NonUCProvider.SetError(Axis0ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis0ComboBox, DuplicateEntryString);
                                 break;
                             case 1:
-                                Velbetor031NonUCProvider.SetError(Axis1ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis1ComboBox, DuplicateEntryString);
                                 break;
                             case 2:
-                                Velbetor031NonUCProvider.SetError(Axis2ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis2ComboBox, DuplicateEntryString);
                                 break;
                             case 3:
-                                Velbetor031NonUCProvider.SetError(Axis3ComboBox, DuplicateEntryString);
+                                MSUserUCProvider.SetError(Axis3ComboBox, DuplicateEntryString);
                                 break;
                             default:
                                 for (j = 0; j < m_nAuxAxes; j++)
                                 {
                                     if (m_AuxAxisComboBoxes[j].GetIndex() == i)
                                     {
-                                        Velbetor031NonUCProvider.SetError(m_AuxAxisComboBoxes[j], DuplicateEntryString);
+                                        MSUserUCProvider.SetError(m_AuxAxisComboBoxes[j], DuplicateEntryString);
                                         break;
                                     }
                                 }
@@ -780,25 +780,25 @@ namespace RenleLio
             entry.MinValue = 0.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.MaxValue = 100.0.ToString(System.Globalization.CultureInfo.InvariantCulture);
             entry.KeyType = (int)VelbetorRegEntryData.KeyType.RT_FLOAT;
-            if (!m_EditorForm.NumericValidate(ThrottleDBMinTextBox, entry, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(ThrottleDBMinTextBox, entry, MSUserUCProvider))
             {
                 ThrottleDBMinTextBox.SelectAll();
                 e.Cancel = true;
                 return;
             }
-            if (!m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, entry, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(ThrottleDBMaxTextBox, entry, MSUserUCProvider))
             {
                 ThrottleDBMaxTextBox.SelectAll();
                 e.Cancel = true;
                 return;
             }
-            if (!m_EditorForm.NumericValidate(MinThrottleTextBox, entry, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(MinThrottleTextBox, entry, MSUserUCProvider))
             {
                 MinThrottleTextBox.SelectAll();
                 e.Cancel = true;
                 return;
             }
-            if (!m_EditorForm.NumericValidate(MaxThrottleTextBox, entry, Velbetor031NonUCProvider))
+            if (!m_EditorForm.NumericValidate(MaxThrottleTextBox, entry, MSUserUCProvider))
             {
                 MaxThrottleTextBox.SelectAll();
                 e.Cancel = true;
@@ -822,7 +822,7 @@ namespace RenleLio
             {
                 if (m_AuxAxisDbMaxTextBox[i].Enabled)
                 {
-                    if (!m_EditorForm.NumericValidate(m_AuxAxisDbMaxTextBox[i], entry, Velbetor031NonUCProvider))
+                    if (!m_EditorForm.NumericValidate(m_AuxAxisDbMaxTextBox[i], entry, MSUserUCProvider))
                     {
                         m_AuxAxisDbMaxTextBox[i].SelectAll();
                         return false;
@@ -844,7 +844,7 @@ namespace RenleLio
             {
                 if (m_AuxAxisDbMinTextBox[i].Enabled)
                 {
-                    if (!m_EditorForm.NumericValidate(m_AuxAxisDbMinTextBox[i], entry, Velbetor031NonUCProvider))
+                    if (!m_EditorForm.NumericValidate(m_AuxAxisDbMinTextBox[i], entry, MSUserUCProvider))
                     {
                         m_AuxAxisDbMinTextBox[i].SelectAll();
                         return false;
@@ -870,7 +870,7 @@ namespace RenleLio
                 case 0:
                     if (Axis0DBPosTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis0DBPosTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis0DBPosTextBox, entry, MSUserUCProvider))
                         {
                             Axis0DBPosTextBox.SelectAll();
                             return false;
@@ -881,7 +881,7 @@ namespace RenleLio
                 case 1:
                     if (Axis1DBPosTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis1DBPosTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis1DBPosTextBox, entry, MSUserUCProvider))
                         {
                             Axis1DBPosTextBox.SelectAll();
                             return false;
@@ -892,7 +892,7 @@ namespace RenleLio
                 case 2:
                     if (Axis2DBPosTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis2DBPosTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis2DBPosTextBox, entry, MSUserUCProvider))
                         {
                             Axis2DBPosTextBox.SelectAll();
                             return false;
@@ -903,7 +903,7 @@ namespace RenleLio
                 case 3:
                     if (Axis3DBPosTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis3DBPosTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis3DBPosTextBox, entry, MSUserUCProvider))
                         {
                             Axis3DBPosTextBox.SelectAll();
                             return false;
@@ -927,7 +927,7 @@ namespace RenleLio
                 case 0:
                     if (Axis0DBNegTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis0DBNegTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis0DBNegTextBox, entry, MSUserUCProvider))
                         {
                             Axis0DBNegTextBox.SelectAll();
                             return false;
@@ -938,7 +938,7 @@ namespace RenleLio
                 case 1:
                     if (Axis1DBNegTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis1DBNegTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis1DBNegTextBox, entry, MSUserUCProvider))
                         {
                             Axis1DBNegTextBox.SelectAll();
                             return false;
@@ -949,7 +949,7 @@ namespace RenleLio
                 case 2:
                     if (Axis2DBNegTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis2DBNegTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis2DBNegTextBox, entry, MSUserUCProvider))
                         {
                             Axis2DBNegTextBox.SelectAll();
                             return false;
@@ -960,7 +960,7 @@ namespace RenleLio
                 case 3:
                     if (Axis3DBNegTextBox.Enabled)
                     {
-                        if (!m_EditorForm.NumericValidate(Axis3DBNegTextBox, entry, Velbetor031NonUCProvider))
+                        if (!m_EditorForm.NumericValidate(Axis3DBNegTextBox, entry, MSUserUCProvider))
                         {
                             Axis3DBNegTextBox.SelectAll();
                             return false;
@@ -986,9 +986,9 @@ namespace RenleLio
             // ErrorProvider.Clear removes the marks from every control, not only this combo, so
             // changing the marked row also clears any other mark. ValidateAxisChannels sets them
             // again on the next Ok.
-            if (Velbetor031NonUCProvider.GetError(Axis0ComboBox) != null)
+            if (MSUserUCProvider.GetError(Axis0ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSUserUCProvider.Clear();
             }
 
         }
@@ -999,9 +999,9 @@ namespace RenleLio
                 m_nChannelIndexes[1] = Axis1ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(1, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis1ComboBox) != null)
+            if (MSUserUCProvider.GetError(Axis1ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSUserUCProvider.Clear();
             }
         }
         void OnIndex2Changed(object sender, EventArgs e)
@@ -1011,9 +1011,9 @@ namespace RenleLio
                 m_nChannelIndexes[2] = Axis2ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(2, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis2ComboBox) != null)
+            if (MSUserUCProvider.GetError(Axis2ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSUserUCProvider.Clear();
             }
         }
         void OnIndex3Changed(object sender, EventArgs e)
@@ -1023,9 +1023,9 @@ namespace RenleLio
                 m_nChannelIndexes[3] = Axis3ComboBox.SelectedIndex - 1;
                 UpdateAxisChannelData(3, false);
             }
-            if (Velbetor031NonUCProvider.GetError(Axis3ComboBox) != null)
+            if (MSUserUCProvider.GetError(Axis3ComboBox) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSUserUCProvider.Clear();
             }
         }
         /// <summary>
@@ -1042,9 +1042,9 @@ namespace RenleLio
                 m_nChannelIndexes[index] = control.SelectedIndex - 1;
                 UpdateAxisChannelData(control.GetIndex(), false);
             }
-            if (Velbetor031NonUCProvider.GetError(control) != null)
+            if (MSUserUCProvider.GetError(control) != null)
             {
-                Velbetor031NonUCProvider.Clear();
+                MSUserUCProvider.Clear();
             }
         }
         /// <summary>
