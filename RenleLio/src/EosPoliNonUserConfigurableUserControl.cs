@@ -1487,44 +1487,37 @@ namespace RenleLio
                             }
                             return false;
                         }
-
-                        if (nLastChannel != -1 && ThrottleComboBox.SelectedIndex > 0)
+                    }
+                    if (ThrottleComboBox.SelectedIndex > 0)
+                    {
+                        // Throttle item n is machine axis n - 1, so this compares the row's
+                        // machine axis with the throttle's, the pass's reference row
+                        // included.
+                        if (m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)
                         {
-                            // Throttle item n is machine axis n - 1, so this compares the row's
-                            // machine axis with the throttle's. The pass's reference row is
-                            // compared where it is taken, below.
-                            if (m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)
+                            strError = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
+                            nCount = 0;
+                            bLoop = true;
+                            switch (i)
                             {
-                                strError = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
-                                nCount = 0;
-                                bLoop = true;
-                                switch (i)
-                                {
-                                    case 0:
-                                            EosPoliNonUCProvider.SetError(Axis0ComboBox, strError);
-                                            break;
-                                        case 1:
-                                            EosPoliNonUCProvider.SetError(Axis1ComboBox, strError);
-                                            break;
-                                        case 2:
-                                            EosPoliNonUCProvider.SetError(Axis2ComboBox, strError);
-                                            break;
-                                        case 3:
-                                            EosPoliNonUCProvider.SetError(Axis3ComboBox, strError);
-                                            break;
-                                }
-                                return false;
+                                case 0:
+                                        EosPoliNonUCProvider.SetError(Axis0ComboBox, strError);
+                                        break;
+                                    case 1:
+                                        EosPoliNonUCProvider.SetError(Axis1ComboBox, strError);
+                                        break;
+                                    case 2:
+                                        EosPoliNonUCProvider.SetError(Axis2ComboBox, strError);
+                                        break;
+                                    case 3:
+                                        EosPoliNonUCProvider.SetError(Axis3ComboBox, strError);
+                                        break;
                             }
+                            return false;
                         }
                     }
                     if (m_nChannelIndexes[i] != -1 && nLastChannel == -1 && i < m_nAxisCount)
                     {
-                        if (ThrottleComboBox.SelectedIndex > 0 && m_nChannelIndexes[i] == ThrottleComboBox.SelectedIndex - 1)
-                        {
-                            strError = m_EditorForm.GetPrompt("ID_DUPLICATES_TEXT", "Duplicate Value");
-                            EosPoliNonUCProvider.SetError(i == 0 ? Axis0ComboBox : i == 1 ? Axis1ComboBox : i == 2 ? Axis2ComboBox : Axis3ComboBox, strError);
-                            return false;
-                        }
                         nLastChannel = m_nChannelIndexes[i];
                         bLoop = true;
                         nCount++;
