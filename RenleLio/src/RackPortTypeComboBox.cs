@@ -76,27 +76,14 @@ namespace RenleLio
             LoadValue = LoadTypeConfig;
             if (LoadTypeConfig != "")
             {
-                // If the stored string names a type not in the list, the default selection
-                // remains.
-                if (this.SelectedIndex >= 0 )
+                // When the default type was not in the list, the first item stands in for it.
+                if (this.SelectedIndex < 0 )
                 {
-                    if ((string)this.Items[this.SelectedIndex] != LoadTypeConfig)
-                    {
-                        RacksForm.ConnectionType pType = m_Master.PortTypeFromString(LoadTypeConfig);
-                        for (int i = 0; i < 11; i++)
-                        {
-                            if (m_nIndexLookup[i] == (int)pType)
-                            {
-                                this.SelectedIndex = i;
-                            }
-                        }
-                    }
-                }
-                else
-                {
-                    // Selects the stored type when the default type was not in the list; falls back
-                    // to the first item if the stored type is not in the list either.
                     this.SelectedIndex = 0;
+                }
+                // If the stored string names a type not in the list, that selection remains.
+                if ((string)this.Items[this.SelectedIndex] != LoadTypeConfig)
+                {
                     RacksForm.ConnectionType pType = m_Master.PortTypeFromString(LoadTypeConfig);
                     for (int i = 0; i < 11; i++)
                     {
